@@ -1,0 +1,75 @@
+using System.Data;
+using System.Data.SQLite;
+
+namespace DataAccess
+{
+    public class RunBaseData
+    {
+
+        public void Insert_winfoIdlist(string winfoIdlist)
+        {
+            SQLiteConnection conn = new SQLiteConnection("Data Source=" + Models.UserInfo.UserDB);
+            conn.Open();
+            SQLiteTransaction tran = conn.BeginTransaction();
+
+            string sql = "INSERT INTO RUNBASE (WINFOID, SOURCEPRICE, NOWPRICE, STATUS)" +
+                                    "SELECT WINFOID , BID, BID, 0 FROM V_BASEDATAGV t1 " +
+                                    "WHERE WINFOID IN (" + winfoIdlist + ") AND NOT EXISTS " +
+                                    "(SELECT 1 FROM runbase t2 WHERE t1.winfoid = t2.winfoid);";
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.ExecuteNonQuery();
+
+            tran.Commit();
+            conn.Close();
+        }
+
+        public void Del_winfoIdlist(string winfoIdlist)
+        {
+            SQLiteConnection conn = new SQLiteConnection("Data Source=" + Models.UserInfo.UserDB);
+            conn.Open();
+            SQLiteTransaction tran = conn.BeginTransaction();
+
+            string sql = "delete FROM RUNBASE WHERE WINFOID  in (" + winfoIdlist + ")";
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.ExecuteNonQuery();
+
+            tran.Commit();
+            conn.Close();
+        }
+
+        public DataTable SelBaseData_Goup()
+        {
+            DataTable dt = new DataTable();
+
+            SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
+
+            dt = sc.select("select * from V_RUNBASE ");
+
+            sc.conn.Close();
+            return dt;
+        }
+
+        public DataTable Update_Start()
+        {
+            DataTable dt = new DataTable();
+
+            SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
+
+            sc.update("update RUNBASE  set SOURCEPRICE = NOWPRICE ,STATUS = 0");
+
+            dt = sc.select("select * from V_RUNBASE ");
+
+            sc.conn.Close();
+            return dt;
+        }
+        /// <summary>
+        /// 更新智能推广状态
+        /// </summary>
+        public void Update_Run(string winfoid, string bid, int stat)
+        {
+            SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
+            sc.update("update TOUCHTRI  set STATUS = " + stat + " , BID = " + bid + " where WINFOID = " + winfoid);
+            sc.conn.Close();
+        }
+    }
+}
