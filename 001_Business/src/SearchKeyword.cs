@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text;
 using System.Net;
 using System.Web;
-using SBSEFunctionManagement.Business;
 using Winista.Text.HtmlParser;
 using Winista.Text.HtmlParser.Util;
 using Winista.Text.HtmlParser.Filters;

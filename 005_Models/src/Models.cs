@@ -523,7 +523,8 @@ namespace Models
         WaitAgain,
         GetRankAgain,
         ProcessResult,
-        Finished
+        Finished,
+        价格暂停
     }
 
     //关键词信息的通用配置
