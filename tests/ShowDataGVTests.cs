@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using Business;
 using Xunit;
+using static Tests.Account;
 
 namespace Tests
 {
@@ -88,13 +89,6 @@ namespace Tests
             Assert.Equal(new[] { "7", "日本" }, new[] { dt.Rows[35]["AreaID"], dt.Rows[35]["AreaName"] });
             Assert.Equal(new[] { "37", "其它国家" }, new[] { dt.Rows[36]["AreaID"], dt.Rows[36]["AreaName"] });
             Assert.Equal("8", dt.Rows[6]["AreaID"]);
-        }
-
-        static string[] Column(DataTable dt, string name)
-        {
-            string[] values = new string[dt.Rows.Count];
-            for (int i = 0; i < values.Length; i++) values[i] = dt.Rows[i][name].ToString();
-            return values;
         }
 
         static byte[][] Icons(DataTable dt, string name)

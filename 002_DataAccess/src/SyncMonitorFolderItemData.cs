@@ -14,7 +14,7 @@ namespace DataAccess
         public DataTable SelecteData(string user_db)
         {
             SqliteConnect sc = new SqliteConnect(user_db);
-            MonitorItem = sc.select("select folderid,winfoid,planid,unitid from monitorfolderitem");
+            MonitorItem = sc.select("select folderid,winfoid,planid,unitid from MFOLDERITEMINFO");
             sc.conn.Close();
             return MonitorItem;
         }
