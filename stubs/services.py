@@ -4,17 +4,21 @@
 - the ad service's sign-in host (captcha, login, check, SMS), its account page and its API (balance,
   bid change, ads preview), and its public results page: a small account list with keywords and bids;
 - the sync peer (port 60000): `keyword^url` in, `rank^ads` out;
-- the data center: its licence check always refuses.
+- the data center: its licence check always refuses;
+- the update server: Update.xml built from stubs/update/versions.json and the files under
+  stubs/update/Soft_Intelligent (each with its MD5 as HashFileHelper writes it), and those files.
 
 Issued captcha and SMS codes are also written to the state folder (files `captcha` and `sms`) for tests.
 Usage: services.py STATE_DIR (holding server.crt and server.key); writes STATE_DIR/ready when listening.
 """
-import json, os, random, re, socket, socketserver, ssl, string, struct, sys, threading, zlib
+import hashlib, json, os, random, re, socket, socketserver, ssl, string, struct, sys, threading, zlib
 from http.cookies import SimpleCookie
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, unquote_plus, urlsplit
+from urllib.parse import parse_qs, unquote, unquote_plus, urlsplit
+from xml.sax.saxutils import escape
 
 STATE = sys.argv[1]
+UPDATE = os.path.join(os.path.dirname(os.path.abspath(__file__)), "update")
 LOCK = threading.Lock()
 
 ACCOUNTS = [
@@ -125,7 +129,8 @@ class Handler(BaseHTTPRequestHandler):
         self.cookies = {k: m.value for k, m in SimpleCookie(self.headers.get("Cookie") or "").items()}
         self.set_cookies = []
         handler = {"cas.baidu.com": self.cas, "www2.baidu.com": self.www2, "fengchao.baidu.com": self.fengchao,
-                   "www.baidu.com": self.results, "www.datacenter.example": self.datacenter}.get(host)
+                   "www.baidu.com": self.results, "www.datacenter.example": self.datacenter,
+                   "www.vendor.example": self.vendor}.get(host)
         reply = handler(method, url.path, form) if handler else None
         if reply is None:
             return self.send(404, "text/plain", b"not found")
@@ -238,6 +243,29 @@ class Handler(BaseHTTPRequestHandler):
         if "/Odsuserlogin/getuserlogin/" not in path:
             return None
         return reply_json({"status": 0, "info": "该用户未授权", "data": None})
+
+
+    def vendor(self, method, path, form):
+        files = os.path.join(UPDATE, "Soft_Intelligent")
+        if path == "/ziyuan/Update.xml":
+            with open(os.path.join(UPDATE, "versions.json"), encoding="utf-8") as f:
+                versions = "".join("<VersionList><Version>%s</Version><Time>%s</Time><Content>%s</Content></VersionList>"
+                                   % (escape(v["version"]), escape(v["time"]), escape(v["content"])) for v in json.load(f))
+            downloads = ""
+            for folder, _, names in sorted(os.walk(files)):
+                for name in sorted(names):
+                    full = os.path.join(folder, name)
+                    with open(full, "rb") as f:
+                        digest = "-".join("%02X" % b for b in hashlib.md5(f.read()).digest())
+                    link = "http://www.vendor.example/ziyuan/Soft_Intelligent/" + os.path.relpath(full, files).replace(os.sep, "/")
+                    downloads += "<DownLoadList><DownLoadLink>%s</DownLoadLink><HashCode>%s</HashCode></DownLoadList>" % (escape(link), digest)
+            return "text/xml", ('<?xml version="1.0" encoding="utf-8"?><Update><VersionInfo>%s</VersionInfo>'
+                                "<DownLoadInfo>%s</DownLoadInfo></Update>" % (versions, downloads))
+        full = os.path.normpath(os.path.join(files, unquote(path[len("/ziyuan/Soft_Intelligent/"):])))
+        if path.startswith("/ziyuan/Soft_Intelligent/") and full.startswith(files + os.sep) and os.path.isfile(full):
+            with open(full, "rb") as f:
+                return "application/octet-stream", f.read()
+        return None
 
 
 class SyncPeer(socketserver.BaseRequestHandler):

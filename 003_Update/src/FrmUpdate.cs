@@ -323,7 +323,7 @@ namespace Update
                     {
                         MethodInvoker mi = null;
                         //分析下载地址  
-                        string fileName = m_stUpdateInfo.DownList[i, 0].Substring(m_stUpdateInfo.DownList[i, 0].LastIndexOf("Soft_Intelligent") + "Soft_Intelligent".Length + 1).Replace('/', '\\');
+                        string fileName = m_stUpdateInfo.DownList[i, 0].Substring(m_stUpdateInfo.DownList[i, 0].LastIndexOf("Soft_Intelligent") + "Soft_Intelligent".Length + 1).Replace('/', Path.DirectorySeparatorChar);
                         //检查文件是否存在 
                         #region 删除旧文件
                         if (File.Exists(fileName))
