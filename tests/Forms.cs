@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 namespace Tests
@@ -24,8 +25,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the form as Application.Run does, calling script once it is shown; every message box meanwhile
-        /// is answered with the button that answer names, given the box's text.
+        /// Runs the form as Application.Run does, calling script the first time it is shown (a failure in it ends the
+        /// form and is thrown again); every message box meanwhile is answered with the button that answer
+        /// names, given the box's text.
         /// </summary>
         public static void Run(Form form, Func<string, string> answer, Action script)
         {
@@ -33,8 +35,24 @@ namespace Tests
             {
                 timer.Tick += (s, e) => AnswerOpenBox(answer);
                 timer.Start();
-                form.Shown += (s, e) => script();
+                Exception failure = null;
+                bool started = false;
+                form.Shown += (s, e) =>
+                {
+                    if (started) return;
+                    started = true;
+                    try
+                    {
+                        script();
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                        form.Dispose();
+                    }
+                };
                 Application.Run(form);
+                if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
             }
         }
 

@@ -13,6 +13,7 @@ namespace Win32Stub
     public static class Calls
     {
         static readonly Type XplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+        static readonly Type Hwnd = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
         static readonly Type Msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
         static readonly MethodInfo XplatSendMessage = XplatUI.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic,
             null, new[] { typeof(IntPtr), Msg, typeof(IntPtr), typeof(IntPtr) }, null);
@@ -24,16 +25,22 @@ namespace Win32Stub
             return (int)(IntPtr)XplatSendMessage.Invoke(null, new[] { hWnd, Enum.ToObject(Msg, (int)msg), wParam, lParam });
         }
 
-        /// <summary>A DC on the control's window; its Graphics lives until the next call for a window.</summary>
+        /// <summary>
+        /// A DC on the control's whole window, border included: Mono's HDC is a Graphics, which lives until
+        /// the next call.
+        /// </summary>
         public static IntPtr GetWindowDC(IntPtr hWnd)
         {
             lock (windowGraphics)
             {
                 foreach (Graphics old in windowGraphics) old.Dispose();
                 windowGraphics.Clear();
-                Graphics g = Control.FromHandle(hWnd).CreateGraphics();
+                object hwnd = Hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { hWnd });
+                Graphics g = Graphics.FromHwnd((IntPtr)Hwnd.GetProperty("WholeWindow").GetValue(hwnd));
                 windowGraphics.Add(g);
-                return g.GetHdc();
+                IntPtr hdc = g.GetHdc();
+                g.ReleaseHdc(hdc);
+                return hdc;
             }
         }
 
@@ -62,17 +69,23 @@ namespace Win32Stub
             Control c = Control.FromHandle(hWnd);
             ScrollBar bar = idObject == 0xFFFFFFFC ? c as ScrollBar : FindBar(c, idObject == 0xFFFFFFFA ? typeof(HScrollBar) : typeof(VScrollBar));
             if (bar == null) return 0;
+            if (!bar.Visible)
+            {
+                for (int offset = 4; offset < 36; offset += 4) Marshal.WriteInt32(info, offset, 0);
+                Marshal.WriteInt32(info, 36, 0x8000);
+                return 1;
+            }
             bool vertical = bar is VScrollBar;
             int length = vertical ? bar.Height : bar.Width;
             int arrow = Math.Min(length / 2, vertical ? SystemInformation.VerticalScrollBarArrowHeight : SystemInformation.HorizontalScrollBarArrowWidth);
             int track = length - 2 * arrow, range = Math.Max(1, bar.Maximum - bar.Minimum + 1);
-            int thumb = Math.Min(track, Math.Max(8, track * bar.LargeChange / range));
+            int thumb = Math.Min(track, Math.Max(arrow, track * bar.LargeChange / range));
             int top = arrow + (track - thumb) * (bar.Value - bar.Minimum) / Math.Max(1, range - bar.LargeChange);
             WriteRect(info + 4, bar.Parent == null ? bar.Bounds : bar.Parent.RectangleToScreen(bar.Bounds));
             Marshal.WriteInt32(info, 20, arrow);
             Marshal.WriteInt32(info, 24, top);
             Marshal.WriteInt32(info, 28, top + thumb);
-            Marshal.WriteInt32(info, 36, (bar.Visible ? 0 : 0x8000) | (bar.Enabled ? 0 : 1));
+            Marshal.WriteInt32(info, 36, bar.Enabled ? 0 : 1);
             return 1;
         }
 
