@@ -136,8 +136,14 @@ namespace Tests
             output = RunDriver(dir, "1.0.1");
             Assert.DoesNotContain("当前下载", output);
             Assert.Contains("更新完成!", output);
+        }
 
+        [Fact]
+        public void Load_EndsQuietlyOnTheNewestVersionAndTellsOfAnUnknownOne()
+        {
+            string dir = Path.GetTempPath();
             Assert.Equal("", RunDriver(dir, "1.1.0"));
+            Assert.StartsWith("版本 [0.9] 服务器不存在\n请重新下载文件!\n", RunDriver(dir, "0.9"));
         }
 
         static string RunDriver(string dir, string version)
