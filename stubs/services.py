@@ -146,9 +146,6 @@ class Handler(BaseHTTPRequestHandler):
         self.end_headers()
         self.wfile.write(body)
 
-    def user(self):
-        return account("uid", self.cookies.get("LOGINUID"))
-
     def give_token(self, user):
         token = random_text(32, string.ascii_letters + string.digits)
         with LOCK:
@@ -157,6 +154,7 @@ class Handler(BaseHTTPRequestHandler):
 
     def cas(self, method, path, form):
         action = self.query.get("action")
+        signed = account("uid", self.cookies.get("LOGINUID"))
         if action == "image":
             key = random_text(16)
             with LOCK:
@@ -172,27 +170,24 @@ class Handler(BaseHTTPRequestHandler):
             self.set_cookies.append("LOGINUID=%s; Path=/" % user["uid"])
             return "text/html", "<html><body>登录成功</body></html>"
         if action == "check":
-            user = self.user()
-            if user and not user["phone"]:
-                self.give_token(user)
+            if signed and not signed["phone"]:
+                self.give_token(signed)
             return "text/html", "<html><body>check</body></html>"
-        if action == "smsValidate" and method == "GET" and self.user():
+        if action == "smsValidate" and method == "GET" and signed:
             with LOCK:
-                sms_codes[self.user()["uid"]] = issue("sms", random_text(6))
+                sms_codes[signed["uid"]] = issue("sms", random_text(6))
             return "text/html", "<html><body>短信验证码已发送至绑定手机</body></html>"
-        if action == "smsSend" and self.user():
-            user = self.user()
-            if form.get("mobile") != user["phone"]:
+        if action == "smsSend" and signed:
+            if form.get("mobile") != signed["phone"]:
                 return reply_json({"status": "1", "errmsg": "手机号码不匹配", "data": ""})
             with LOCK:
-                sms_codes[user["uid"]] = issue("sms", random_text(6))
+                sms_codes[signed["uid"]] = issue("sms", random_text(6))
             return reply_json({"status": "0", "errmsg": "", "data": "短信已发送"})
-        if action == "smsValidate" and method == "POST" and self.user():
-            user = self.user()
+        if action == "smsValidate" and method == "POST" and signed:
             with LOCK:
-                right = sms_codes.get(user["uid"]) == form.get("code")
+                right = sms_codes.get(signed["uid"]) == form.get("code")
             if right:
-                self.give_token(user)
+                self.give_token(signed)
             return "text/html", "<html><body>%s</body></html>" % ("验证成功" if right else "验证码错误")
         return None
 

@@ -46,7 +46,7 @@ namespace Tests
 
         static void Message(Control control, int msg, int x, int y)
         {
-            Forms.Call(control, "WndProc", System.Windows.Forms.Message.Create(control.Handle, msg, IntPtr.Zero, (IntPtr)((y << 16) | x)));
+            Forms.Send(control, msg, 0, (y << 16) | x);
         }
 
         /// <summary>Shows the controls on a form and runs script once it is shown.</summary>

@@ -24,6 +24,12 @@ namespace Tests
             return target.GetType().GetMethod(name, Members).Invoke(target, args);
         }
 
+        /// <summary>Hands the message to the control's WndProc, as Windows dispatch would.</summary>
+        public static void Send(Control control, int msg, int wParam, int lParam)
+        {
+            Call(control, "WndProc", Message.Create(control.Handle, msg, (IntPtr)wParam, (IntPtr)lParam));
+        }
+
         /// <summary>
         /// Runs the form as Application.Run does, calling script the first time it is shown (a failure in it ends the
         /// form and is thrown again); every message box meanwhile is answered with the button that answer

@@ -65,12 +65,12 @@ namespace Tests
                 notes = Forms.Field<string>(form, "m_strVersionInfo");
                 CtrlVScroll scroll = Forms.Field<CtrlVScroll>(form, "m_ctrlVScroll");
                 form.Refresh();
-                Wheel(form, -120);
-                Wheel(form, -120);
+                Forms.Send(form, 0x020A, -120 << 16, (60 << 16) | 60);
+                Forms.Send(form, 0x020A, -120 << 16, (60 << 16) | 60);
                 scrolled = scroll.Hight;
                 Assert.True(scroll.Value > scrolled);
-                Wheel(form, 120);
-                Wheel(form, 120);
+                Forms.Send(form, 0x020A, 120 << 16, (60 << 16) | 60);
+                Forms.Send(form, 0x020A, 120 << 16, (60 << 16) | 60);
                 back = scroll.Value;
                 form.Close();
             });
@@ -78,12 +78,6 @@ namespace Tests
             Assert.Contains("版本:1.1.0\r\n更新时间:2026-11-20\r\n- 数据库结构更新", notes);
             Assert.Equal(60, scrolled);
             Assert.Equal(0, back);
-        }
-
-        static void Wheel(Form form, int delta)
-        {
-            Message m = Message.Create(form.Handle, 0x020A, (IntPtr)(delta << 16), (IntPtr)((60 << 16) | 60));
-            Forms.Call(form, "WndProc", m);
         }
 
         [Fact]

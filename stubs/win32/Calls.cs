@@ -14,10 +14,13 @@ namespace Win32Stub
     {
         static readonly Type XplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
         static readonly Type Hwnd = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
+        static readonly MethodInfo HwndFromHandle = Hwnd.GetMethod("ObjectFromHandle");
+        static readonly PropertyInfo WholeWindow = Hwnd.GetProperty("WholeWindow");
         static readonly Type Msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
         static readonly MethodInfo XplatSendMessage = XplatUI.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic,
             null, new[] { typeof(IntPtr), Msg, typeof(IntPtr), typeof(IntPtr) }, null);
-        static readonly List<Graphics> windowGraphics = new List<Graphics>();
+        static readonly object windowLock = new object();
+        static Graphics windowGraphics;
 
         /// <summary>Delivers the message through Mono's WinForms dispatch.</summary>
         public static int SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
@@ -31,15 +34,12 @@ namespace Win32Stub
         /// </summary>
         public static IntPtr GetWindowDC(IntPtr hWnd)
         {
-            lock (windowGraphics)
+            lock (windowLock)
             {
-                foreach (Graphics old in windowGraphics) old.Dispose();
-                windowGraphics.Clear();
-                object hwnd = Hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { hWnd });
-                Graphics g = Graphics.FromHwnd((IntPtr)Hwnd.GetProperty("WholeWindow").GetValue(hwnd));
-                windowGraphics.Add(g);
-                IntPtr hdc = g.GetHdc();
-                g.ReleaseHdc(hdc);
+                if (windowGraphics != null) windowGraphics.Dispose();
+                windowGraphics = Graphics.FromHwnd((IntPtr)WholeWindow.GetValue(HwndFromHandle.Invoke(null, new object[] { hWnd })));
+                IntPtr hdc = windowGraphics.GetHdc();
+                windowGraphics.ReleaseHdc(hdc);
                 return hdc;
             }
         }
