@@ -58,8 +58,12 @@ namespace Tests
         {
             NewDatabase();
             Fill();
-            Assert.Equal(new[] { "计划A", "计划B" }, Column(new PlanData().SelecteData(), "PLANNAME"));
             Assert.Equal(new[] { "1", "2" }, Column(new PlanData().SelecteData(), "DEVICEPREFER"));
+            PlanData plans = new PlanData();
+            Assert.True(plans.OpenDataBase());
+            plans.Insert("13", "计划'C", "");
+            Assert.True(plans.CloseDataBase());
+            Assert.Equal(new[] { "计划A", "计划B", "计划'C" }, Column(new PlanData().SelecteData(), "PLANNAME"));
             Assert.Equal(new[] { "11", "12" }, Column(new UnitBLL().SelecteData(), "planID"));
             Assert.Equal(new[] { "关注" }, Column(new SyncMonitorFolderIDBLL().SelecteData(), "foldername"));
             Assert.Equal(new[] { "1002" }, Column(new SyncMonitorFolderItemBLL().SelecteData(UserInfo.UserDB), "winfoid"));
@@ -67,7 +71,7 @@ namespace Tests
             WordData words = new WordData();
             Assert.Equal(new[] { "1001", "1002", "1003" }, Column(words.SelecteData(), "WINFOID"));
             Assert.Equal(new[] { "1.5", "2.5", "0.8" }, Column(words.SelecteData(), "BID"));
-            DataTable open = words.SelePlanName("'计划A','计划B'");
+            DataTable open = words.SelePlanName(new List<string> { "计划A", "计划B", "计划'C" });
             Assert.Equal(new[] { "1001", "1003" }, Column(open, "WINFOID"));
             Assert.Equal(new[] { "3", "3" }, Column(open, "WORDSTAT"));
             words.DelData_Unit(new ArrayList { "22" });
@@ -100,6 +104,7 @@ namespace Tests
             Assert.Equal(new[] { "1003" }, Column(refresh.SelBaseData_unit("22"), "WINFOID"));
             Assert.Equal(new[] { "1002", "1003" }, Column(refresh.SelBaseData_unit("22,31"), "WINFOID"));
             Assert.Equal(new[] { "1002" }, Column(refresh.SelBaseData_FOLDER("31"), "WINFOID"));
+            Assert.Equal(new[] { "1002", "1003" }, Column(refresh.SelBaseData_FOLDER("22,31"), "WINFOID"));
             new GroupinfoBLL().CopyBaseGroup();
             Assert.Equal(new[] { "1001", "1002" }, Column(refresh.SelBaseData_Goup("21"), "WINFOID"));
 

@@ -29,10 +29,11 @@ namespace DataAccess
         SQLiteTransaction tran;
         public void Insert(string planId,string planName,string devicePrefer)
         {
-            string sql = "insert into planinfo(PLANID,PLANNAME,DEVICEPREFER) values(@planid,@planname," + devicePrefer + ")";
+            string sql = "insert into planinfo(PLANID,PLANNAME,DEVICEPREFER) values(@planid,@planname,@deviceprefer)";
             SQLiteCommand cmd = new SQLiteCommand(sql, conn);
             cmd.Parameters.AddWithValue("@planid", planId ?? "");
             cmd.Parameters.AddWithValue("@planname", planName ?? "");
+            cmd.Parameters.AddWithValue("@deviceprefer", devicePrefer ?? "");
             cmd.ExecuteNonQuery();
         }
 

@@ -36,7 +36,7 @@ namespace DataAccess
         {
             DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select("select * from V_BASEDATAGV where (UNITID =(" + trs + ")or FOLDERID in (" + trs + ") or GROUPID in (" + trs + ") )");
+            dtall = cn.select("select * from V_BASEDATAGV where (UNITID in (" + trs + ")or FOLDERID in (" + trs + ") or GROUPID in (" + trs + ") )");
             cn.conn.Close();
             return dtall;
         }
@@ -56,7 +56,7 @@ namespace DataAccess
         {
             DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select(string.Format("select * from V_BASEDATAGV where SHOWWORD like'%{0}%' and "
+            dtall = cn.select(string.Format(System.Globalization.CultureInfo.InvariantCulture, "select * from V_BASEDATAGV where SHOWWORD like'%{0}%' and "
                 + " (WORDSTAT in ({1})) and (BID > {2}  and BID <{3} ) and "
                 + "  SHOWQSTAT in ({4})",
                (wordname ?? "").Replace("'", "''"), wordstat, minprice, maxprice, stat));

@@ -19,7 +19,7 @@ namespace DataAccess
                                 + ",LEFTRANK = " + Models.KeyWordSetInfo.LeftRank
                                 + ",MICROTYPE = " + Models.KeyWordSetInfo.MicroType
                                 + ",AREA = " + Models.KeyWordSetInfo.Area
-                                + ",DATE = " + (System.DateTime.Now.Ticks - System.DateTime.Parse("1970-01-01 00:00:00").Ticks) / 10000000L
+                                + ",DATE = " + (System.DateTime.UtcNow.Ticks - System.DateTime.Parse("1970-01-01 00:00:00").Ticks) / 10000000L
                                 + " where WINFOID in (" + ListWinfoid + ")";
 
             SQLiteCommand cmd = new SQLiteCommand(sql, conn);

@@ -10,12 +10,19 @@ namespace DataAccess
         /// 查询程序主界面推广组中的关键词
         /// </summary>
         /// <param name="listplanName">计划名称集合</param>
-        public DataTable SelePlanName(string listplanName)
+        public DataTable SelePlanName(List<string> listplanName)
         {
             DataTable dt = new DataTable();
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
-
-            dt = sc.select("SELECT SHOWWORD , PLANID , BID , WINFOID , '3' AS WORDSTAT , '0.4' AS STRATPRICE FROM WORDINFO WHERE PLANID IN ( SELECT PLANID FROM PLANINFO WHERE PLANNAME IN ( " + listplanName + ")) and wordstat = 0 ORDER BY PLANID");
+            SQLiteCommand cmd = new SQLiteCommand(sc.conn);
+            List<string> names = new List<string>();
+            for (int i = 0; i < listplanName.Count; i++)
+            {
+                names.Add("@planname" + i);
+                cmd.Parameters.AddWithValue("@planname" + i, listplanName[i] ?? "");
+            }
+            cmd.CommandText = "SELECT SHOWWORD , PLANID , BID , WINFOID , '3' AS WORDSTAT , '0.4' AS STRATPRICE FROM WORDINFO WHERE PLANID IN ( SELECT PLANID FROM PLANINFO WHERE PLANNAME IN ( " + string.Join(",", names) + ")) and wordstat = 0 ORDER BY PLANID";
+            new SQLiteDataAdapter(cmd).Fill(dt);
 
             sc.conn.Close();
             return dt;
