@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Windows.Forms;
 using Update;
 
@@ -11,8 +12,19 @@ namespace Tests
     /// </summary>
     static class UpdateDriver
     {
+        /// <summary>Hands out a request for Data/init_db.db in place of the one asked for.</summary>
+        class Swapped : IWebRequestCreate
+        {
+            public WebRequest Create(Uri uri)
+            {
+                return WebRequest.CreateDefault(new Uri(uri, "Data/init_db.db"));
+            }
+        }
+
         static void Main(string[] args)
         {
+            if (Environment.GetEnvironmentVariable("TAMPERED") != null)
+                WebRequest.RegisterPrefix("http://www.vendor.example/ziyuan/Soft_Intelligent/ChangeLog.txt", new Swapped());
             FrmUpdate form = new FrmUpdate(args);
             string shown = null;
             form.Invalidated += (s, e) =>

@@ -14,12 +14,6 @@ namespace Tests
         static readonly string ServerFiles = Path.Combine(Application.StartupPath, "../../../../stubs/update/Soft_Intelligent");
         static bool unreachable;
 
-        static UpdateTests()
-        {
-            // GetServerInfo leaves its response open, which holds one of the two connections per host.
-            ServicePointManager.DefaultConnectionLimit = 100;
-        }
-
         /// <summary>Makes the update server unreachable while the flag is set.</summary>
         class Unreachable : IWebRequestCreate
         {
@@ -119,7 +113,12 @@ namespace Tests
             File.WriteAllText(Path.Combine(dir, "Data/init_db.db"), "old template");
             File.WriteAllText(Path.Combine(dir, "Data/xianhua.db"), "user data");
 
-            string output = RunDriver(dir, "1.0.1");
+            string output = RunDriver(dir, "1.0.1", true);
+            Assert.Contains("当前下载: ChangeLog.txt [1/2]\n[ChangeLog.txt] 校验失败! 更新失败!\n", output);
+            Assert.DoesNotContain("更新完成!", output);
+            Assert.Null(HashFileHelper.GetHashFileString(Path.Combine(dir, "ChangeLog.txt")));
+
+            output = RunDriver(dir, "1.0.1");
             Assert.Contains("当前下载: ChangeLog.txt [1/2]\n当前下载: " + Path.Combine("Data", "init_db.db") + " [2/2]\n更新完成!\n", output);
             long size = new FileInfo(Path.Combine(ServerFiles, "Data/init_db.db")).Length;
             Assert.Contains("progress " + size + "/" + size, output);
@@ -140,7 +139,8 @@ namespace Tests
             Assert.StartsWith("版本 [0.9] 服务器不存在\n请重新下载文件!\n", RunDriver(dir, "0.9"));
         }
 
-        static string RunDriver(string dir, string version)
+        /// <summary>Runs UpdateDriver in dir; tampered makes it fetch ChangeLog.txt from another file's address.</summary>
+        static string RunDriver(string dir, string version, bool tampered = false)
         {
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Application.StartupPath, "Tests.exe") + "\" " + version)
             {
@@ -148,6 +148,7 @@ namespace Tests
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
             };
+            if (tampered) start.EnvironmentVariables["TAMPERED"] = "1";
             using (Process process = Process.Start(start))
             {
                 string output = process.StandardOutput.ReadToEnd().Replace("\r\n", "\n");

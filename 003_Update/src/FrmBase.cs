@@ -131,7 +131,7 @@ namespace Update
                     return;
 
                 _controlBoxColor = value;
-                this.Invalidate(new System.Drawing.Rectangle(0, 0, this.Width, 25));
+                this.Invalidate(new System.Drawing.Rectangle(0, 0, this.Width, 26));
             }
         }
 
@@ -256,7 +256,7 @@ namespace Update
             set
             {
                 _closeBox = value;
-                this.Invalidate(m_rectTitle);
+                this.Invalidate(new System.Drawing.Rectangle(0, 0, this.Width, 26));
             }
         }
 
@@ -310,12 +310,12 @@ namespace Update
         }
 
         /// <summary>
-        /// The fade-out runs while the form is still visible, before closing goes on.
+        /// The fade-out runs while the form is still visible, once no handler has cancelled the close.
         /// </summary>
-        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            base.OnClosing(e);
-            if (Visible)
+            base.OnFormClosing(e);
+            if (Visible && !e.Cancel)
                 HideWindow();
         }
 
@@ -563,9 +563,11 @@ namespace Update
 
             // 标题
             sb.Color = _titleColor;
-            StringFormat strFormat = new StringFormat();
-            strFormat.LineAlignment = StringAlignment.Center;    //垂直对齐 
-            g.DrawString(this.Text, _titleFont, sb, m_rectTitle, strFormat);
+            using (StringFormat strFormat = new StringFormat())
+            {
+                strFormat.LineAlignment = StringAlignment.Center;    //垂直对齐 
+                g.DrawString(this.Text, _titleFont, sb, m_rectTitle, strFormat);
+            }
         }
 
         /// <summary>

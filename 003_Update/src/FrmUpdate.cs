@@ -187,8 +187,9 @@ namespace Update
             {
                 XmlDocument xmldoc = new XmlDocument();
                 xmldoc.XmlResolver = null;
-                WebClient client = new WebClient();
-                xmldoc.Load(client.OpenRead(UPDATEINFOURL));
+                using (WebClient client = new WebClient())
+                using (Stream stream = client.OpenRead(UPDATEINFOURL))
+                    xmldoc.Load(stream);
 
                 XmlNodeList nodeData = xmldoc.SelectSingleNode("Update")["VersionInfo"].SelectNodes("VersionList");
                 ServerVersionInfo[] VersionInfo = null;
@@ -396,6 +397,13 @@ namespace Update
                         if (DownloadFile(m_stUpdateInfo.DownList[i, 0], fileName, progressBarCu1)==false)
                         {
                             MessageBox.Show("无法下载到 [" + fileName + "]");
+                            Environment.Exit(0);
+                        }
+                        //对比下载文件hash值
+                        if (HashFileHelper.GetHashFileString(fileName) != m_stUpdateInfo.DownList[i, 1].Trim())
+                        {
+                            File.Delete(fileName);
+                            MessageBox.Show("[" + fileName + "] 校验失败! 更新失败!");
                             Environment.Exit(0);
                         }
                     }

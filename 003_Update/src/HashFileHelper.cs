@@ -24,11 +24,11 @@ namespace Update
         /// 获取文件的MD5值
         /// </summary>
         /// <param name="fileName">包含路径的文件名</param>
-        /// <returns>MD5字符串</returns>
+        /// <returns>MD5字符串，文件不存在时为null</returns>
         public static string GetHashFileString(string fileName)
         {
             byte[] bt = GetHashFileByte(fileName);
-            return BitConverter.ToString(bt, 0, bt.Length);
+            return bt == null ? null : BitConverter.ToString(bt, 0, bt.Length);
         }
     }
 }
