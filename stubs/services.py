@@ -74,9 +74,9 @@ def rank_of(keyword, url):
 
 
 def ads_page(keyword):
-    """The ads in a head table (one div each) and in tables of their own, then the natural results."""
+    """The ads in a head table (a heading, then one div each) and in tables of their own, then the natural results."""
     ads = ranked_ads(keyword)
-    divs = "".join('<div id="bdfs%d" class="ec_top">%s - www.%s</div>' % (i, ad[2], ad[1]) for i, ad in enumerate(ads))
+    divs = '<div>推广</div><div id="bdfs_title" class="ec_title">以下为推广链接</div>' + "".join('<div id="bdfs%d" class="ec_top">%s - www.%s</div>' % (i, ad[2], ad[1]) for i, ad in enumerate(ads))
     tables = "".join('<table id="%d" class="ec_ad"><tr><td><a href="http://www.%s/">%s</a><br>www.%s 推广</td></tr></table>'
                      % (3001 + i, ad[1], ad[2], ad[1]) for i, ad in enumerate(ads))
     natural = "".join('<table class="result" id="%d"><tr><td><a href="http://www.%s/">%s</a></td></tr></table>'

@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using Business;
 using Models;
 using Xunit;
@@ -112,9 +115,49 @@ namespace Tests
                 ChangePriceNew.GetRank(word);
                 Assert.Equal(3, word.CurrentRank);
             }
+            KeyWordStartInfo unanswered = Word("1001", "鲜花");
+            unanswered.CurrentRank = 3;
+            UserInfo.SyncIP = "127.0.0.2";
+            Assert.ThrowsAny<SocketException>(() => ChangePriceNew.GetRank(unanswered));
+            Assert.Equal(3, unanswered.CurrentRank);
             UserInfo.IsSync = false;
             Assert.Equal(new ArrayList { 2, 4 }, ChangePriceNew.GetRank("鲜花", "lily.example"));
             Assert.Equal(new ArrayList { 0, 4 }, ChangePriceNew.GetRank("鲜花", "dangao.example"));
+        }
+
+        [Fact]
+        public void HttpClass_GivesUpOnTheThirdReplyOtherThan200()
+        {
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:8123/");
+            listener.Start();
+            int requests = 0;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        context.Request.InputStream.CopyTo(Stream.Null);
+                        requests++;
+                        context.Response.StatusCode = 204;
+                        context.Response.Close();
+                    }
+                }
+                catch (HttpListenerException)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            HttpClass http = new HttpClass();
+            Task<Exception> get = Task.Run(() => Record.Exception(() => http.GetHtmlData("http://127.0.0.1:8123/", new CookieContainer())));
+            Assert.True(get.Wait(30000));
+            Assert.IsType<WebException>(get.Result);
+            Task<Exception> post = Task.Run(() => Record.Exception(() => http.PostData("a=1", "http://127.0.0.1:8123/", new CookieContainer())));
+            Assert.True(post.Wait(30000));
+            Assert.IsType<WebException>(post.Result);
+            Assert.Equal(6, requests);
+            listener.Close();
         }
 
         [Fact]

@@ -69,7 +69,7 @@ namespace Business
                     int port = 60000;
                     IPEndPoint ipep_t = new IPEndPoint(IPAddress.Parse(ip), port);
                     // A failed connect is swallowed; the following Send then throws and the outer
-                    // catch leaves Alist empty.
+                    // catch hands the exception to the caller.
                     try
                     {
                         sItcp.Connect(ipep_t);
@@ -105,8 +105,8 @@ namespace Business
                     {
                     }
                     sItcp.Close();
-                    // An empty or missing field makes ToInt32 throw, which also ends up in the
-                    // outer catch with Alist empty.
+                    // An empty or missing field makes ToInt32 throw, which the outer catch also
+                    // hands to the caller.
                     MinRank = Convert.ToInt32(rank);
                     count_ads = Convert.ToInt32(ads);
 
@@ -115,6 +115,7 @@ namespace Business
                 }
                 catch
                 {
+                    throw;
                 }
             }
             else
@@ -144,7 +145,7 @@ namespace Business
                 }
                 for (int i = 0; i < rec.Count; i++)
                 {
-                    string[] result = System.Text.RegularExpressions.Regex.Split(rec[i].ToString(), UserInfo.GetRankUrl, RegexOptions.IgnoreCase);
+                    string[] result = System.Text.RegularExpressions.Regex.Split(rec[i].ToString(), Regex.Escape(UserInfo.GetRankUrl), RegexOptions.IgnoreCase);
                     if (result.Length > 1)
                     {
                         int nMinRank = i + 1;
@@ -241,8 +242,7 @@ namespace Business
             ArrayList rec = arr;
             for (int i = 0; i < rec.Count; i++)
             {
-                // The domain is used as a regex pattern, so '.' matches any character.
-                string[] result = System.Text.RegularExpressions.Regex.Split(rec[i].ToString(), domain, RegexOptions.IgnoreCase);
+                string[] result = System.Text.RegularExpressions.Regex.Split(rec[i].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                 if (result.Length > 1)
                 {
                     int nMinRank = i + 1;
@@ -296,7 +296,7 @@ namespace Business
             //计算排名
             for (int i = 0; i < newlist.Count; i++)
             {
-                string[] result = System.Text.RegularExpressions.Regex.Split(newlist[i].ToString(), UserInfo.GetRankUrl, RegexOptions.IgnoreCase);
+                string[] result = System.Text.RegularExpressions.Regex.Split(newlist[i].ToString(), Regex.Escape(UserInfo.GetRankUrl), RegexOptions.IgnoreCase);
                 if (result.Length > 1)
                 {
                     int targetIndex = i + 1;

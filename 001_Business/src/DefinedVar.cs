@@ -315,7 +315,7 @@ namespace Business
         {
             string postErrors; 
              // Starts with '&' so it can follow an existing query or form string.
-             postErrors = "&baidu_user=" + baidu_user + "&error_msg=" + error_msg + "&flag=" + flag + "&system=" + SystemType;
+             postErrors = "&baidu_user=" + baidu_user + "&error_msg=" + HttpUtility.UrlEncode(error_msg, System.Text.Encoding.GetEncoding("utf-8")) + "&flag=" + flag + "&system=" + SystemType;
             return postErrors;
         }
         #region 用到的POST接口

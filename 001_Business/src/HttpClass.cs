@@ -27,8 +27,9 @@ namespace Business
             // Result layout, used by index elsewhere: [0] cookie container, [1] body text, [2]
             // cookie header sent, [3] status name.
             ArrayList arr = new ArrayList();
-            // Retries without limit: any exception waits five seconds and tries again, so an
-            // unreachable host blocks the caller forever.
+            // Any failure, a reply other than 200 included, waits five seconds and tries again;
+            // the third failure is thrown to the caller.
+            int tries = 0;
             while (true)
             {
                 try
@@ -38,7 +39,7 @@ namespace Business
                     request.AllowAutoRedirect = true;
                     request.Proxy = null;
                     request.Accept = "*/*";
-                    request.ContentType = "pplication/x-www-form-urlencoded; charset=UTF-8";
+                    request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                     request.Referer = "";
                     request.Timeout = 5000;
                     request.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 6.1; Trident/5.0; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0)";
@@ -51,11 +52,10 @@ namespace Business
                     string cookieheader_before = request.CookieContainer.GetCookieHeader(request.RequestUri);
 
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                    // A non-200 reply loops straight back with no delay and without closing the
-                    // response.
                     if (response.StatusCode != HttpStatusCode.OK)
                     {
-                        continue;
+                        response.Close();
+                        throw new WebException(response.StatusDescription);
                     }
                     string html_status = response.StatusCode.ToString();
                     StreamReader resultstream = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
@@ -76,6 +76,7 @@ namespace Business
                 }
                 catch
                 {
+                    if (++tries == 3) throw;
                     Thread.Sleep(5000);
                     continue;
                 }
@@ -92,9 +93,10 @@ namespace Business
         /// <returns></returns>
         public ArrayList PostData(string postData, string postUrl, CookieContainer cookie)
         {
-            // Same four-slot result layout as GetHtmlData: cookie, body, cookie header sent,
-            // status name.
+            // Same four-slot result layout and retries as GetHtmlData: cookie, body, cookie
+            // header sent, status name.
             ArrayList arr = new ArrayList();
+            int tries = 0;
         //发送请求：
 
                 ASCIIEncoding encoding = new ASCIIEncoding();
@@ -128,7 +130,9 @@ namespace Business
                         HttpWebResponse response = request.GetResponse() as HttpWebResponse;
                         if (response.StatusCode != HttpStatusCode.OK)
                         {
-                            continue;
+                            newStream.Close();
+                            response.Close();
+                            throw new WebException(response.StatusDescription);
                         }
                         string html_status = response.StatusCode.ToString();
               //读取返回：
@@ -150,6 +154,7 @@ namespace Business
                     }
                 catch
                 {
+                    if (++tries == 3) throw;
                     Thread.Sleep(5000);
                     continue;
                 }

@@ -168,7 +168,7 @@ namespace Business
         {
             HttpClass http = new HttpClass();
             DefinedVar verifyUrl = new DefinedVar();
-            // The returned Bitmap still reads from the response stream.
+            // The returned Bitmap reads from a copy of the response stream, which stays open with it.
             GC.Collect();
             HttpWebRequest dot = (HttpWebRequest) WebRequest.Create(verifyUrl.Verification_url());
             dot.Proxy = null;
@@ -188,12 +188,14 @@ namespace Business
             //取状态码
             if (response.StatusCode != HttpStatusCode.OK)
             {
-                // On a non-OK status the response is returned without being closed.
+                response.Close();
                 return null;
             }
             Stream quest_stream = response.GetResponseStream();
             //读取流  
-            Bitmap codeBitmap = new Bitmap(quest_stream);
+            MemoryStream codeStream = new MemoryStream();
+            quest_stream.CopyTo(codeStream);
+            Bitmap codeBitmap = new Bitmap(codeStream);
             response.Close();
             quest_stream.Close();
             dot.Abort();

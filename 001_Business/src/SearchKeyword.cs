@@ -83,10 +83,8 @@ namespace Business
 
                 for (int j = 0; j < resultList.Count; j++)
                 {
-                    // domain is used as a regular expression, so characters like '.' match any
-                    // character; a split with more than one piece means the domain occurs in that
-                    // table.
-                    string[] strList = Regex.Split(resultList[j].ToString(), domain, RegexOptions.IgnoreCase);
+                    // A split with more than one piece means the domain occurs in that table.
+                    string[] strList = Regex.Split(resultList[j].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (strList.Length > 1)
                     {
                         // The rank is the position among tables that passed isleft, not among all
@@ -98,39 +96,36 @@ namespace Business
                     }
                 }
             }
-            else
+            else if (nodelist.Count > 0)
             {
-                // This branch searches only inside the first table, which throws when the page has
-                // no table at all.
+                // This branch searches only inside the first table; a page with no table ranks 0.
                 string lnodelist0 = nodelist[0].ToHtml().ToLower();
                 htmlParser = Parser.CreateParser(lnodelist0, null);
                 nodelist = htmlParser.ExtractAllNodesThatMatch(new TagNameFilter("div"));
                 ArrayList divlist = new ArrayList();
                 for (int l = 0; l < nodelist.Count; l++)
                 {
-                    // Only the first 50 characters of each div are examined, and a div shorter
-                    // than 50 characters makes Substring throw.
-                    String substring = nodelist[l].ToString().Substring(0, 50);
+                    // Only the first 50 characters of each div are examined.
+                    String substring = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
                     string[] listA = Regex.Split(substring, "id=\"bdfs", RegexOptions.IgnoreCase);
                     if (listA.Length > 1)
                     {
                         try
                         {
                             // The character right after id="bdfs must be a digit; when it is not,
-                            // the conversion exception is rethrown, so the whole search fails
-                            // rather than skipping that div.
+                            // that div is skipped.
                             Convert.ToInt32(listA[1].Substring(0, 1));
                             divlist.Add(nodelist[l].ToString());
                         }
                         catch (Exception)
                         {
-                            throw;
+                            continue;
                         }
                     }
                 }
                 for (int m = 0; m < divlist.Count; m++)
                 {
-                    string[] divstrlist = Regex.Split(divlist[m].ToString(), domain, RegexOptions.IgnoreCase);
+                    string[] divstrlist = Regex.Split(divlist[m].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (divstrlist.Length > 1)
                     {
                         // Rank among the qualifying divs in document order, 1-based.
@@ -209,7 +204,7 @@ namespace Business
 
                 for (int j = 0; j < resultList.Count; j++)
                 {
-                    string[] strList = Regex.Split(resultList[j].ToString(), domain, RegexOptions.IgnoreCase);
+                    string[] strList = Regex.Split(resultList[j].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (strList.Length > 1)
                     {
                         int k = j + 1;
@@ -218,7 +213,7 @@ namespace Business
                     }
                 }
             }
-            else
+            else if (nodelist.Count > 0)
             {
                 string lnodelist0 = nodelist[0].ToHtml().ToLower();
                 htmlParser = Parser.CreateParser(lnodelist0, null);
@@ -226,7 +221,7 @@ namespace Business
                 ArrayList divlist = new ArrayList();
                 for (int l = 0; l < nodelist.Count; l++)
                 {
-                    String substring = nodelist[l].ToString().Substring(0, 50);
+                    String substring = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
                     string[] listA = Regex.Split(substring, "id=\"bdfs", RegexOptions.IgnoreCase);
                     if (listA.Length > 1)
                     {
@@ -237,13 +232,13 @@ namespace Business
                         }
                         catch (Exception)
                         {
-                            throw;
+                            continue;
                         }
                     }
                 }
                 for (int m = 0; m < divlist.Count; m++)
                 {
-                    string[] divstrlist = Regex.Split(divlist[m].ToString(), domain, RegexOptions.IgnoreCase);
+                    string[] divstrlist = Regex.Split(divlist[m].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (divstrlist.Length > 1)
                     {
                         int n = m + 1;
@@ -305,7 +300,7 @@ namespace Business
 
                 for (int j = 0; j < leftList.Count; j++)
                 {
-                    string[] strList = Regex.Split(leftList[j].ToString(), domain, RegexOptions.IgnoreCase);
+                    string[] strList = Regex.Split(leftList[j].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (strList.Length > 1)
                     {
                         int k = j + 1;
@@ -314,7 +309,7 @@ namespace Business
                     }
                 }
             }
-            else
+            else if (nodelist.Count > 0)
             {
                 string lnodelist0 = nodelist[0].ToHtml().ToLower();
                 htmlParser = Parser.CreateParser(lnodelist0, null);
@@ -322,7 +317,7 @@ namespace Business
                 ArrayList divlist = new ArrayList();
                 for (int l = 0; l < nodelist.Count; l++)
                 {
-                    String substring = nodelist[l].ToString().Substring(0, 50);
+                    String substring = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
                     string[] listA = Regex.Split(substring, "id=\"bdfs", RegexOptions.IgnoreCase);
                     if (listA.Length > 1)
                     {
@@ -333,13 +328,13 @@ namespace Business
                         }
                         catch (Exception)
                         {
-                            throw;
+                            continue;
                         }
                     }
                 }
                 for (int m = 0; m < divlist.Count; m++)
                 {
-                    string[] divstrlist = Regex.Split(divlist[m].ToString(), domain, RegexOptions.IgnoreCase);
+                    string[] divstrlist = Regex.Split(divlist[m].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (divstrlist.Length > 1)
                     {
                         int n = m + 1;

@@ -421,7 +421,8 @@ namespace Business
         private byte[] GetImageByte(Bitmap bmp)
         {
             MemoryStream ms = new MemoryStream();
-            bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            using (bmp)
+                bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
             return ms.ToArray();
         }
         #endregion
