@@ -108,6 +108,11 @@ namespace Tests
                 Mouse(form, "OnMouseMove", 10, 150);
                 Click(form, 200, 150);
                 Assert.True(form.Visible);
+                FormClosingEventHandler keep = (s, e) => e.Cancel = true;
+                form.FormClosing += keep;
+                Click(form, 381, 10);
+                Assert.True(form.Visible);
+                form.FormClosing -= keep;
                 Click(form, 381, 10);
             });
             Assert.True(openingOpacity < 1);
@@ -169,6 +174,14 @@ namespace Tests
             Assert.Equal(new Size(32, 20), button.Size);
             button.Image = null;
             Assert.Equal(new Size(75, 25), button.Size);
+
+            bool invalidated = false;
+            Show(() =>
+            {
+                button.Invalidated += (s, e) => invalidated = true;
+                button.Text = "查询";
+            }, button);
+            Assert.True(invalidated);
         }
 
         [Fact]
@@ -215,18 +228,20 @@ namespace Tests
             Show(() =>
             {
                 other.Focus();
-                Func<int> border = () =>
+                Func<bool, int> border = refresh =>
                 {
-                    using (Bitmap bmp = Screenshot(box))
+                    using (Bitmap bmp = Screenshot(box, refresh))
                         return bmp.GetPixel(0, 0).ToArgb();
                 };
-                Assert.Equal(Color.Gray.ToArgb(), border());
+                Assert.Equal(Color.Gray.ToArgb(), border(true));
                 Forms.Call(box, "OnMouseEnter", EventArgs.Empty);
-                Assert.Equal(Color.Orange.ToArgb(), border());
+                Assert.Equal(Color.Orange.ToArgb(), border(false));
                 Forms.Call(box, "OnMouseLeave", EventArgs.Empty);
-                Assert.Equal(Color.Gray.ToArgb(), border());
+                Assert.Equal(Color.Gray.ToArgb(), border(false));
+                box.BorderDefaultColor = Color.Green;
+                Assert.Equal(Color.Green.ToArgb(), border(false));
                 box.Focus();
-                Assert.Equal(Color.Orange.ToArgb(), border());
+                Assert.Equal(Color.Orange.ToArgb(), border(true));
 
                 Assert.True(box.Region.IsVisible(0, 0));
                 box.RoundRadius = 8;
@@ -241,6 +256,10 @@ namespace Tests
             PanelEx panel = new PanelEx { OpenWidth = 180, Height = 200 };
             System.Collections.Generic.List<bool> slides = new System.Collections.Generic.List<bool>();
             panel.SlideChanging += (s, e) => slides.Add(e.IsOpen);
+            int moves = 0, leaves = 0, resizes = 0;
+            panel.MouseMove += (s, e) => moves++;
+            panel.MouseLeave += (s, e) => leaves++;
+            panel.Resize += (s, e) => resizes++;
             Show(() =>
             {
                 Assert.Equal(10, panel.Width);
@@ -260,11 +279,18 @@ namespace Tests
                 Mouse(panel, "OnMouseMove", 100, 100);
                 Forms.Call(panel, "OnClick", EventArgs.Empty);
                 Assert.True(panel.IsOpen);
+                int moved = moves, left = leaves;
+                Mouse(panel, "OnMouseMove", 101, 100);
+                Forms.Call(panel, "OnMouseLeave", EventArgs.Empty);
+                Assert.Equal(new[] { moved + 1, left + 1 }, new[] { moves, leaves });
                 Mouse(panel, "OnMouseMove", 215, 100);
                 Assert.Equal(Skin("pnl_close_hover"), Paint(panel).GetPixel(215, 100).ToArgb());
                 Forms.Call(panel, "OnClick", EventArgs.Empty);
                 Assert.False(panel.IsOpen);
                 Assert.Equal(10, panel.Width);
+                int resized = resizes;
+                panel.Height = 150;
+                Assert.Equal(resized + 1, resizes);
             }, panel);
             Assert.Equal(new[] { true, false, true, false }, slides);
         }
@@ -338,9 +364,9 @@ namespace Tests
         }
 
         /// <summary>The control as it stands on the screen, border included.</summary>
-        static Bitmap Screenshot(Control control)
+        static Bitmap Screenshot(Control control, bool refresh = true)
         {
-            control.Refresh();
+            if (refresh) control.Refresh();
             Application.DoEvents();
             Bitmap bmp = new Bitmap(control.Width, control.Height);
             using (Graphics g = Graphics.FromImage(bmp))
@@ -378,9 +404,12 @@ namespace Tests
         }
 
         [Fact]
-        public void ProgressBarCu_KeepsValueWithinMaxValue()
+        public void ProgressBarCu_KeepsValueWithinMaxValueAndFillsItsShare()
         {
-            ProgressBarCu bar = new ProgressBarCu();
+            ProgressBarCu bar = new ProgressBarCu { Size = new Size(200, 20), Value = 50 };
+            foreach (Control control in new Control[] { bar, new Update.ProgressBarCu { Size = new Size(200, 20) } })
+                using (Bitmap bmp = Paint(control))
+                    Assert.NotEqual(bmp.GetPixel(150, 10).ToArgb(), bmp.GetPixel(50, 10).ToArgb());
             Assert.Throws<ArgumentException>(() => bar.Value = 101);
             Assert.Throws<ArgumentException>(() => bar.Value = -1);
             Assert.Throws<ArgumentException>(() => bar.MaxValue = 0);

@@ -82,6 +82,20 @@ namespace Update
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
+            using (Bitmap bmpBkg = Properties.Resources.form_bkg)
+            {
+                using (Bitmap bmp = new Bitmap(bmpBkg.Width - 10, bmpBkg.Height - 10))
+                {
+                    using (Graphics g2 = Graphics.FromImage(bmp))
+                    {
+                        // The 5 px outer border of form_bkg is trimmed away, and the inner
+                        // part then serves as the nine-slice source for the frame under the
+                        // bar.
+                        g2.DrawImage(bmpBkg, new Rectangle(0, 0, bmp.Width, bmp.Height), new Rectangle(5, 5, bmp.Width, bmp.Height), GraphicsUnit.Pixel);
+                        ControlRenderHelper.RenderControlBackground(g, this.ClientRectangle, bmp);
+                    }
+                }
+            }
             using (LinearGradientBrush b = new LinearGradientBrush(new Point(0, 0), new Point(0, Height), Color.FromArgb(125, Color.White), Color.FromArgb(125, Color.DarkGray)))
             {
                 g.FillRectangle(b, ClientRectangle);
@@ -98,20 +112,6 @@ namespace Update
                 sf.LineAlignment = StringAlignment.Center;
                 // Two decimals, so 50 of 100 shows as "50.00%".
                 g.DrawString(((double)_Value / (double)MaxValue * 100).ToString("F2") + "%", Font, Brushes.DarkCyan, this.ClientRectangle, sf);
-                using (Bitmap bmpBkg = Properties.Resources.form_bkg)
-                {
-                    using (Bitmap bmp = new Bitmap(bmpBkg.Width - 10, bmpBkg.Height - 10))
-                    {
-                        using (Graphics g2 = Graphics.FromImage(bmp))
-                        {
-                            // The 5 px outer border of form_bkg is trimmed away, and the inner
-                            // part then serves as the nine-slice source for the frame over the
-                            // bar.
-                            g2.DrawImage(bmpBkg, new Rectangle(0, 0, bmp.Width, bmp.Height), new Rectangle(5, 5, bmp.Width, bmp.Height), GraphicsUnit.Pixel);
-                            ControlRenderHelper.RenderControlBackground(g, this.ClientRectangle, bmp);
-                        }
-                    }
-                }
             }
             base.OnPaint(e);
         }

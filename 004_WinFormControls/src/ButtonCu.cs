@@ -28,6 +28,7 @@ namespace _WinFormControls
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
             g.DrawString(Text, Font, Brushes.DodgerBlue, ClientRectangle, sf);
+            sf.Dispose();
 
             base.OnPaint(e);
         }

@@ -108,6 +108,7 @@ namespace _WinFormControls
                 recttxt.Offset(15, 0);
                 g.DrawString(this.Text, this.Font, sb,recttxt,sF);
             }
+            sF.Dispose();
         }
 
 

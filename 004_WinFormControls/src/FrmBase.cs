@@ -82,9 +82,8 @@ namespace _WinFormControls
                 if ( _controlBoxColor != value )
                 {
                     _controlBoxColor = value;
-                    // 25 px is the title bar height; DrawControlBox fills 26 px and MenuBox
-                    // invalidates 26.
-                    Invalidate( new Rectangle( 0, 0, this.Width, 25 ) );
+                    // DrawControlBox fills 26 px, as MenuBox invalidates.
+                    Invalidate( new Rectangle( 0, 0, this.Width, 26 ) );
                 }
             }
         }
@@ -194,7 +193,7 @@ namespace _WinFormControls
             set
             {
                 _closeBox = value;
-                Invalidate( m_rectTitle );
+                Invalidate( new Rectangle( 0, 0, this.Width, 26 ) );
             }
         }
 
@@ -250,13 +249,13 @@ namespace _WinFormControls
             ShowWindow();
         }
 
-        protected override void OnClosing( System.ComponentModel.CancelEventArgs e )
+        protected override void OnFormClosing( FormClosingEventArgs e )
         {
-            base.OnClosing( e );
+            base.OnFormClosing( e );
 
-            // HideWindow blocks the UI thread until the fade ends, so closing waits about 25 ms
-            // for each 0.1 of opacity.
-            if ( this.Visible )
+            // Unless a handler cancelled the close, HideWindow blocks the UI thread until the fade
+            // ends, so closing waits about 25 ms for each 0.1 of opacity.
+            if ( this.Visible && !e.Cancel )
                 HideWindow();
         }
 
@@ -452,6 +451,7 @@ namespace _WinFormControls
             StringFormat sf = new StringFormat();
             sf.LineAlignment = StringAlignment.Center;
             g.DrawString( this.Text, _titleFont, sb, m_rectTitle, sf );
+            sf.Dispose();
         }
 
         protected virtual void RenderBorder( Graphics g )

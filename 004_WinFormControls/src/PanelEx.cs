@@ -77,11 +77,9 @@ namespace _WinFormControls
 
         protected override void OnResize(EventArgs eventargs)
         {
-            if (!_IsOpen)
-                return;
-            // User resizes while open become the new open width; while closed the base handler is
-            // skipped, so Resize is not raised.
-            _OpenWidth = Width; 
+            // User resizes while open become the new open width.
+            if (_IsOpen)
+                _OpenWidth = Width; 
             base.OnResize(eventargs);
         }
 
@@ -89,7 +87,7 @@ namespace _WinFormControls
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-
+            base.OnMouseMove(e);
             // Only a change of hover state repaints the strip, so repeated moves inside or outside
             // it cost nothing.
             if (e.X >= Width - 10)
@@ -106,17 +104,15 @@ namespace _WinFormControls
                 m_bMouseOnOpen = false;
                 Invalidate(new Rectangle(Width - 10, 0, 10, Height));
             }
-            base.OnMouseMove(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             if (!m_bMouseOnOpen)
                 return;
             m_bMouseOnOpen = false;
             Invalidate(new Rectangle(Width - 10, 0, 10, Height));
-
-            base.OnMouseLeave(e);
         }
 
         /// <summary>
@@ -141,7 +137,7 @@ namespace _WinFormControls
             Graphics g = e.Graphics;
            
 
-            Bitmap bmp = Resources.pnl_open;
+            Bitmap bmp;
             if (m_bMouseOnOpen)
             {
                 bmp = _IsOpen ? Resources.pnl_close_hover : Resources.pnl_open_hover;

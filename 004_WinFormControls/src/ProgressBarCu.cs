@@ -83,22 +83,6 @@ namespace _WinFormControls
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            using (LinearGradientBrush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, this.Height),
-                Color.FromArgb(125, Color.White), Color.FromArgb(125, Color.DarkGray)))
-            {
-                g.FillRectangle(brush, this.ClientRectangle);
-                // The same brush is reused for the filled part, with only its colours swapped; the
-                // alpha is 125, so this fill is half transparent.
-                brush.LinearColors = new Color[] { Color.FromArgb(125, Color.FromArgb(0, 169, 169)), Color.FromArgb(125, Color.FromArgb(0, 255, 255)) };
-                // The fill width is Width * Value / MaxValue; at width 200, value 50 and max 100
-                // it is 100 px.
-                g.FillRectangle(brush, new Rectangle(0, 0, (int)((double)this.Width * this._Value / this._MaxValue), this.Height));
-            }
-            StringFormat format = new StringFormat();
-            format.Alignment = StringAlignment.Center;
-            format.LineAlignment = StringAlignment.Center;
-            g.DrawString(((double)this._Value / this.MaxValue * 100).ToString("F2") + "%", this.Font, Brushes.DarkCyan, this.ClientRectangle, format);
-
             //设置背景图片
             Bitmap bitmap = Resources.form_bkg;
             // The bitmap is cropped by 5 px on each side; its size must be over 10 px in each
@@ -111,6 +95,23 @@ namespace _WinFormControls
                 ControlRenderHelper.RenderControlBackground(g, this.ClientRectangle, newBitmap);
             }
             bitmap.Dispose();
+            using (LinearGradientBrush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, this.Height),
+                Color.FromArgb(125, Color.White), Color.FromArgb(125, Color.DarkGray)))
+            {
+                g.FillRectangle(brush, this.ClientRectangle);
+                // The same brush is reused for the filled part, with only its colours swapped; the
+                // alpha is 125, so this fill is half transparent.
+                brush.LinearColors = new Color[] { Color.FromArgb(125, Color.FromArgb(0, 169, 169)), Color.FromArgb(125, Color.FromArgb(0, 255, 255)) };
+                // The fill width is Width * Value / MaxValue; at width 200, value 50 and max 100
+                // it is 100 px.
+                g.FillRectangle(brush, new Rectangle(0, 0, (int)((double)this.Width * this._Value / this._MaxValue), this.Height));
+            }
+            using (StringFormat format = new StringFormat())
+            {
+                format.Alignment = StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Center;
+                g.DrawString(((double)this._Value / this.MaxValue * 100).ToString("F2") + "%", this.Font, Brushes.DarkCyan, this.ClientRectangle, format);
+            }
             base.OnPaint(e);
         }
     }

@@ -73,9 +73,10 @@ namespace _WinFormControls
             set
             {
                 base.Text = value;
-                // Forces a refit to the new text through SetBoundsCore; the repaint comes from the
-                // resize because ResizeRedraw is set.
+                // Forces a refit to the new text through SetBoundsCore, then repaints, since the
+                // size may stay the same.
                 Width = 10;
+                Invalidate();
             }
         }
 
@@ -116,11 +117,13 @@ namespace _WinFormControls
             // shows through.
             if (m_bMouseDown)
             {
-                ControlRenderHelper.RenderControlBackground(g, ClientRectangle, Resources.QBtn_Glass_Down);
+                using (Bitmap bmp = Resources.QBtn_Glass_Down)
+                    ControlRenderHelper.RenderControlBackground(g, ClientRectangle, bmp);
             }
             else if (m_bMouseOn)
             {
-                ControlRenderHelper.RenderControlBackground(g, ClientRectangle, Resources.QBtn_Glass_Hover);
+                using (Bitmap bmp = Resources.QBtn_Glass_Hover)
+                    ControlRenderHelper.RenderControlBackground(g, ClientRectangle, bmp);
             }
 
             if (_Image == null)
@@ -192,6 +195,7 @@ namespace _WinFormControls
                 {
                     g.DrawString(Text, Font, SB, ClientRectangle, sf);
                 }
+                sf.Dispose();
                 // 绘制图标
                 g.DrawImage(_Image, point.X, point.Y, _Image.Width, _Image.Height);
             }

@@ -109,6 +109,7 @@ namespace _WinFormControls
                 rect.Offset(15, 0);
                 g.DrawString(this.Text, this.Font, brush, rect, format);
             }
+            format.Dispose();
             // A disabled button gets a half-transparent grey wash and a grey frame over everything
             // drawn above.
             if (!this.Enabled)

@@ -308,6 +308,9 @@ namespace _WinFormControls
         public static extern IntPtr GetWindowDC(IntPtr hWnd);
 
         [DllImport("user32.dll")]
+        public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        [DllImport("user32.dll")]
         public static extern bool GetWindowRect(IntPtr hWnd, ref LPRECT lpRect);
 
         [DllImport("user32.dll")]

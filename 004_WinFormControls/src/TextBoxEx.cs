@@ -83,9 +83,11 @@ namespace _WinFormControls
             base.WndProc(ref m);
             switch (m.Msg)
             {
+                case (int)Win32.WM_NCPAINT:
                 case (int)WM.PAINT:
                     // The window DC covers the non-client area, which is where the border lies.
-                    using (Graphics g = Graphics.FromHdc(Win32.GetWindowDC(this.Handle)))
+                    IntPtr hdc = Win32.GetWindowDC(this.Handle);
+                    using (Graphics g = Graphics.FromHdc(hdc))
                     using (Pen p = new Pen(_BorderDefaultColor))
                     {
                         Rectangle rect = this.GetCurrentWindowRect();
@@ -96,6 +98,7 @@ namespace _WinFormControls
                         // border.
                         g.DrawRectangle(Pens.White, 1, 1, rect.Width - 3, rect.Height - 3);
                     }
+                    Win32.ReleaseDC(this.Handle, hdc);
                     break;
             }
         }

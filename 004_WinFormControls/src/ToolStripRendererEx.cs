@@ -16,9 +16,9 @@ namespace _WinFormControls
             Graphics g = e.Graphics;
             Rectangle rc = e.AffectedBounds;
             Rectangle rcLeft = e.AffectedBounds;
-            if ( e.ToolStrip is ContextMenuStrip )
-                rcLeft.Width = m_nLeftWidth = ((e.ToolStrip as ContextMenuStrip).ShowImageMargin ? 25 : 0) + 
-                                                                    ((e.ToolStrip as ContextMenuStrip).ShowCheckMargin ? 25 : 0);
+            ToolStripDropDownMenu menu = e.ToolStrip as ToolStripDropDownMenu;
+            rcLeft.Width = m_nLeftWidth = menu == null ? 0 : (menu.ShowImageMargin ? 25 : 0) + 
+                                                                    (menu.ShowCheckMargin ? 25 : 0);
             g.FillRectangle( Brushes.WhiteSmoke, rc );
             g.FillRectangle( Brushes.LightGray, rcLeft );
             // The outline is drawn one pixel inside the width and height so the right and bottom

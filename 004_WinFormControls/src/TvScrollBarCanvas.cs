@@ -97,7 +97,7 @@ namespace _WinFormControls
             // cursor position as Y in the high word and X in the low word.
             Win32.SendMessage(m_tvTreeViewOwner.Handle, 0x00A1,
                 (IntPtr)(uint)(m_strType == "h" ? Win32.CtrlCmpType.HScrollBarType : Win32.CtrlCmpType.VScrollBarType),
-                (IntPtr)((Cursor.Position.Y << 16) | Cursor.Position.X));
+                (IntPtr)((Cursor.Position.Y << 16) | (Cursor.Position.X & 0xFFFF)));
 
           base.OnMouseDown(e);
         }

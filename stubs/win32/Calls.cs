@@ -30,7 +30,7 @@ namespace Win32Stub
 
         /// <summary>
         /// A DC on the control's whole window, border included: Mono's HDC is a Graphics, which lives until
-        /// the next call.
+        /// ReleaseDC or the next call.
         /// </summary>
         public static IntPtr GetWindowDC(IntPtr hWnd)
         {
@@ -41,6 +41,17 @@ namespace Win32Stub
                 IntPtr hdc = windowGraphics.GetHdc();
                 windowGraphics.ReleaseHdc(hdc);
                 return hdc;
+            }
+        }
+
+        /// <summary>Ends the Graphics behind the last window DC.</summary>
+        public static int ReleaseDC(IntPtr hWnd, IntPtr hdc)
+        {
+            lock (windowLock)
+            {
+                if (windowGraphics != null) windowGraphics.Dispose();
+                windowGraphics = null;
+                return 1;
             }
         }
 

@@ -60,6 +60,12 @@ intptr_t GetWindowDC(intptr_t hwnd)
     return result ? *(intptr_t *)result : 0;
 }
 
+int32_t ReleaseDC(intptr_t hwnd, intptr_t hdc)
+{
+    void *args[] = { &hwnd, &hdc };
+    return int_result(call("ReleaseDC", 2, args));
+}
+
 int32_t GetWindowRect(intptr_t hwnd, void *rect)
 {
     void *args[] = { &hwnd, &rect };
