@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The skinned controls of 004_WinFormControls, shown under Xvfb with the user32/gdi32 stand-in.</summary>
+    /// <summary>The skinned controls of _WinFormControls, shown under Xvfb with the user32/gdi32 stand-in.</summary>
     public class ControlsTests
     {
         static int Skin(string name)

@@ -6,7 +6,7 @@ using _WinFormControls;
 namespace Controls
 {
     /// <summary>
-    /// Example: a FrmBase window holding one of each skinned control of 004_WinFormControls.
+    /// Example: a FrmBase window holding one of each skinned control of _WinFormControls.
     /// </summary>
     static class Program
     {

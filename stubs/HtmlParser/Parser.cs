@@ -1,5 +1,5 @@
 // Stand-in for the Winista HTML parser, which no registry serves: only the members that
-// 001_Business calls. The parsing itself is handed to HtmlAgilityPack.
+// Business calls. The parsing itself is handed to HtmlAgilityPack.
 using HtmlAgilityPack;
 using Winista.Text.HtmlParser.Filters;
 using Winista.Text.HtmlParser.Util;
