@@ -193,7 +193,7 @@ namespace _WinFormControls
             // cbSize must be set before the call, or GetScrollBarInfo rejects the struct.
             scrbarinfo.cbSize = Marshal.SizeOf( scrbarinfo );
 
-            Win32.GetScrollBarInfo( m_scrBar.Handle, ( uint )Win32.enumObject.OBJID_CLIENT, ref scrbarinfo );
+            Win32.GetScrollBarInfo( m_scrBar.Handle, Win32.OBJID_CLIENT, ref scrbarinfo );
 
             //检查位置
             Size = m_scrBar.Size;

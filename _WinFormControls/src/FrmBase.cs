@@ -365,7 +365,7 @@ namespace _WinFormControls
                     // the borderless window.
                     m.Result = OnNcHitTest();
                     break;
-                case 0x0083: //WM_NCCALCSIZE
+                case Win32.WM_NCCALCSIZE:
                     // Returning 0 makes the whole window client area, so no non-client frame is
                     // reserved.
                     m.Result = new IntPtr( 0 );
@@ -497,9 +497,9 @@ namespace _WinFormControls
 
             //鼠标停留处是否属于标题栏
             if ( m_rectTitle.Contains( m_ptCurrent ) )
-                return new IntPtr( 2 ); //HTCAPTION 主要用此方法拖动窗体
+                return (IntPtr)Win32.HTCAPTION; //主要用此方法拖动窗体
 
-            return new IntPtr( 1 ); //HTCLIENT
+            return (IntPtr)Win32.HTCLIENT;
         }
 
         /// <summary>

@@ -291,19 +291,6 @@ namespace _WinFormControls
         public const uint OBJID_VSCROLL = 0xFFFFFFFB;
         public const uint OBJID_CLIENT = 0xFFFFFFFC;
 
-        public enum enumObject : uint
-        {
-            OBJID_CLIENT = Win32.OBJID_CLIENT
-        }
-
-        public enum CtrlCmpType : uint
-        {
-            HScrollBarType = HTHSCROLL,
-            VScrollBarType = HTVSCROLL,
-            OBJID_HSCROLL = Win32.OBJID_HSCROLL,
-            OBJID_VSCROLL = Win32.OBJID_VSCROLL
-        }
-
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         public static extern IntPtr GetWindowDC(IntPtr hWnd);
 
@@ -348,10 +335,5 @@ namespace _WinFormControls
 
         [DllImport("user32.dll")]
         public static extern bool ScreenToClient(IntPtr hWnd, ref LPPOINT lpPt);
-    }
-
-    public enum WM : uint
-    {
-        PAINT = Win32.WM_PAINT
     }
 }

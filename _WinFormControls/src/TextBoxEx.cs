@@ -31,9 +31,10 @@ namespace _WinFormControls
             set
             {
                 _BorderDefaultColor = value;
-                // BorderDefaultColor and the mouse handlers send 0x0085 so the border is repainted
-                // at once; this reads Handle, so the handle is created if it does not exist yet.
-                Win32.SendMessage(this.Handle, 0x0085, IntPtr.Zero, IntPtr.Zero);
+                // BorderDefaultColor and the mouse handlers send WM_NCPAINT so the border is
+                // repainted at once; this reads Handle, so the handle is created if it does not
+                // exist yet.
+                Win32.SendMessage(this.Handle, Win32.WM_NCPAINT, IntPtr.Zero, IntPtr.Zero);
             }
         }
         public Color BorderHighColor
@@ -58,13 +59,13 @@ namespace _WinFormControls
         protected override void OnMouseEnter(EventArgs e)
         {
             m_bMouseEnter = true;
-            Win32.SendMessage(this.Handle, 0x0085, IntPtr.Zero, IntPtr.Zero);
+            Win32.SendMessage(this.Handle, Win32.WM_NCPAINT, IntPtr.Zero, IntPtr.Zero);
             base.OnMouseEnter(e);
         }
         protected override void OnMouseLeave(EventArgs e)
         {
             m_bMouseEnter = false;
-            Win32.SendMessage(this.Handle, 0x0085, IntPtr.Zero, IntPtr.Zero);
+            Win32.SendMessage(this.Handle, Win32.WM_NCPAINT, IntPtr.Zero, IntPtr.Zero);
             base.OnMouseLeave(e);
         }
 
@@ -84,7 +85,7 @@ namespace _WinFormControls
             switch (m.Msg)
             {
                 case (int)Win32.WM_NCPAINT:
-                case (int)WM.PAINT:
+                case (int)Win32.WM_PAINT:
                     // The window DC covers the non-client area, which is where the border lies.
                     IntPtr hdc = Win32.GetWindowDC(this.Handle);
                     using (Graphics g = Graphics.FromHdc(hdc))

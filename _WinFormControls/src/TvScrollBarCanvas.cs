@@ -92,11 +92,11 @@ namespace _WinFormControls
  
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            // 0x00A1 is WM_NCLBUTTONDOWN. The hit-test value for the scroll bar makes the tree
-            // start its native drag or scroll under the overlay. The lParam packs the screen
-            // cursor position as Y in the high word and X in the low word.
-            Win32.SendMessage(m_tvTreeViewOwner.Handle, 0x00A1,
-                (IntPtr)(uint)(m_strType == "h" ? Win32.CtrlCmpType.HScrollBarType : Win32.CtrlCmpType.VScrollBarType),
+            // The hit-test value for the scroll bar makes the tree start its native drag or scroll
+            // under the overlay. The lParam packs the screen cursor position as Y in the high word
+            // and X in the low word.
+            Win32.SendMessage(m_tvTreeViewOwner.Handle, Win32.WM_NCLBUTTONDOWN,
+                (IntPtr)(m_strType == "h" ? Win32.HTHSCROLL : Win32.HTVSCROLL),
                 (IntPtr)((Cursor.Position.Y << 16) | (Cursor.Position.X & 0xFFFF)));
 
           base.OnMouseDown(e);
@@ -166,7 +166,7 @@ namespace _WinFormControls
             // Win32 requires cbSize to be set before the call, or it fails.
             barInfo.cbSize = Marshal.SizeOf(barInfo);
             Win32.GetScrollBarInfo(m_tvTreeViewOwner.Handle,
-                (uint)(m_strType == "h" ? Win32.CtrlCmpType.OBJID_HSCROLL : Win32.CtrlCmpType.OBJID_VSCROLL),
+                m_strType == "h" ? Win32.OBJID_HSCROLL : Win32.OBJID_VSCROLL,
                 ref barInfo);
             // A thumb bottom above the thumb top is taken as "no usable bar", so the overlay hides
             // and keeps its old geometry.
