@@ -61,7 +61,7 @@ namespace Tests
                 form.Refresh();
                 Forms.Send(form, 0x020A, -120 << 16, (60 << 16) | 60);
                 Forms.Send(form, 0x020A, -120 << 16, (60 << 16) | 60);
-                scrolled = scroll.Hight;
+                scrolled = scroll.ThumbTop;
                 Assert.True(scroll.Value > scrolled);
                 Forms.Send(form, 0x020A, 120 << 16, (60 << 16) | 60);
                 Forms.Send(form, 0x020A, 120 << 16, (60 << 16) | 60);

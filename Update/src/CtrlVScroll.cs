@@ -32,24 +32,24 @@ namespace Update
             get { return bindBounds; }
             set { bindBounds = value; }
         }
-        int maxHight;
-        public int MaxHight
+        int maxHeight;
+        public int MaxHeight
         {
-            get { return maxHight; }
-            set { maxHight = value; }
+            get { return maxHeight; }
+            set { maxHeight = value; }
         }
-        int hight;
-        public int Hight
+        int thumbTop;
+        public int ThumbTop
         {
-            get { return hight; }
+            get { return thumbTop; }
             set
             {
                 int nMax = bounds.Height - (int)(bindBounds.Height * m_fScale);
                 int nSet = value;
                 if (nSet > nMax) nSet = nMax;
                 if (nSet < 0) nSet = 0;
-                if (nSet == hight) return;
-                hight = nSet;
+                if (nSet == thumbTop) return;
+                thumbTop = nSet;
                 m_frm.Invalidate(bindBounds);
                 m_frm.Invalidate(bounds);
             }
@@ -62,7 +62,7 @@ namespace Update
         {
             get
             {
-                return (int)(hight / m_fScale);
+                return (int)(thumbTop / m_fScale);
             }
         }
 
@@ -131,14 +131,14 @@ namespace Update
         void frm_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            m_fScale = (float)bindBounds.Height / (float)rHeight;
+            m_fScale = (float)bindBounds.Height / rHeight;
             if (bindBounds.Height > rHeight)
                 m_fScale = 1;
             using (SolidBrush sb = new SolidBrush(backColor))
             {
                 g.FillRectangle(sb, bounds);
                 sb.Color = foreColor;
-                g.FillRectangle(sb, Bounds.Left, (float)(Bounds.Top + hight), bounds.Width, bindBounds.Height * m_fScale);
+                g.FillRectangle(sb, Bounds.Left, (float)(Bounds.Top + thumbTop), bounds.Width, bindBounds.Height * m_fScale);
             }
         }
     }

@@ -280,7 +280,7 @@ namespace Update
 
         #endregion
 
-        #region OnOtherEventEvent
+        #region OnOtherEvent
 
         protected override void OnVisibleChanged(EventArgs e)
         {
@@ -617,18 +617,18 @@ namespace Update
         }
 
         /// <summary>
-        /// Returns 2 (caption) over the title text, so the system drags the window from there.
-        /// Everywhere else returns 1 (client), so the buttons still get mouse messages.
+        /// Returns HTCAPTION over the title text, so the system drags the window from there.
+        /// Everywhere else returns HTCLIENT, so the buttons still get mouse messages.
         /// </summary>
         protected virtual IntPtr OnNcHitTest()
         {
             m_ptCurrent = PointToClient(MousePosition);
             if (m_rectTitle.Contains(m_ptCurrent))
             {
-                return (IntPtr)2;
+                return (IntPtr)Win32.HTCAPTION;
             }
 
-            return (IntPtr)1;
+            return (IntPtr)Win32.HTCLIENT;
         }
 
         /// <summary>

@@ -124,9 +124,8 @@ namespace Update
             this.Text = "更新程序";
             m_strArgs = args;
             m_bRunByNullArgs = (m_strArgs.Length == 0);
-        #endregion
-
         }
+        #endregion
 
         private void FrmUpdate_Load(object sender, EventArgs e)
         {
@@ -229,8 +228,8 @@ namespace Update
 
         protected override void OnMouseWheel(MouseEventArgs e)
         {
-            if (e.Delta > 0) m_ctrlVScroll.Hight -= 30;
-            else m_ctrlVScroll.Hight += 30;
+            if (e.Delta > 0) m_ctrlVScroll.ThumbTop -= 30;
+            else m_ctrlVScroll.ThumbTop += 30;
             base.OnMouseWheel(e);
         }
 
@@ -279,26 +278,26 @@ namespace Update
         {
             try
             {
-                HttpWebRequest Myrq = (HttpWebRequest)WebRequest.Create(URL);
-                HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
-                long totalBytes = myrp.ContentLength;
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                long totalBytes = response.ContentLength;
                 if (prog != null)
                     prog.MaxValue = (int)totalBytes;
-                Stream st = myrp.GetResponseStream();
-                Stream so = new FileStream(filename, FileMode.Create);
+                Stream responseStream = response.GetResponseStream();
+                Stream fileStream = new FileStream(filename, FileMode.Create);
                 long totalDownloadedByte = 0;
-                byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, (int)by.Length);
-                while (osize > 0)
+                byte[] buffer = new byte[1024];
+                int readSize = responseStream.Read(buffer, 0, buffer.Length);
+                while (readSize > 0)
                 {
-                    totalDownloadedByte = osize + totalDownloadedByte;
-                    so.Write(by, 0, osize);
+                    totalDownloadedByte = readSize + totalDownloadedByte;
+                    fileStream.Write(buffer, 0, readSize);
                     if (prog != null)
                         prog.Value = (int)totalDownloadedByte;
-                    osize = st.Read(by, 0, (int)by.Length);
+                    readSize = responseStream.Read(buffer, 0, buffer.Length);
                 }
-                so.Close();
-                st.Close();
+                fileStream.Close();
+                responseStream.Close();
                 return true;
             }
             catch (Exception)

@@ -104,14 +104,14 @@ namespace Update
                 b.LinearColors = new Color[2] { Color.FromArgb(125, 0, 169, 169), Color.FromArgb(125, 0, 255, 255) };
                 // Computed in double to avoid int overflow and truncation; with a width of 200 and
                 // 50/100 the fill is 100 px.
-                g.FillRectangle(b, new Rectangle(0, 0, (int)((((double)Width) * (double)_Value) / _MaxValue), Height));
+                g.FillRectangle(b, new Rectangle(0, 0, (int)((double)Width * _Value / _MaxValue), Height));
             }
             using (StringFormat sf = new StringFormat())
             {
                 sf.Alignment = StringAlignment.Center;
                 sf.LineAlignment = StringAlignment.Center;
                 // Two decimals, so 50 of 100 shows as "50.00%".
-                g.DrawString(((double)_Value / (double)MaxValue * 100).ToString("F2") + "%", Font, Brushes.DarkCyan, this.ClientRectangle, sf);
+                g.DrawString(((double)_Value / MaxValue * 100).ToString("F2") + "%", Font, Brushes.DarkCyan, this.ClientRectangle, sf);
             }
             base.OnPaint(e);
         }

@@ -240,7 +240,7 @@ namespace Update
             /// SizeConst keeps the array inline in the struct, so its length is part of the
             /// marshalled size and cannot be changed.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)6)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
             public Int32[] rgstate;
         }
     }
