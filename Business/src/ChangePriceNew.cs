@@ -17,20 +17,19 @@ namespace Business
         //新的修改出价接口
         public static bool ModifyPrice(KeyWordStartInfo wordInfo)
         {
-            DefinedVar defVar = new DefinedVar();
             HttpClass hc = new HttpClass();
             string ModifyPriceUrl = "http://fengchao.baidu.com/nirvana/request.ajax?path=MOD/keyword";
             // The params JSON is sent unencoded inside form data; KeyID and CurrentPrice go in as
             // plain text.
-            string moidfypostdata = @"path=MOD%2Fkeyword&userid="
+            string modifyPostData = @"path=MOD%2Fkeyword&userid="
                      + UserInfo.UserID + "&token=" + UserInfo.Token + @"&params={""winfoid"":[""" + wordInfo.KeyID + @"""],""items"":{""bid"":""" + wordInfo.CurrentPrice + @"""}}";
-            ArrayList alist = hc.PostData(moidfypostdata, ModifyPriceUrl, UserInfo.Cookie);
+            ArrayList alist = hc.PostData(modifyPostData, ModifyPriceUrl, UserInfo.Cookie);
             // Quotes are stripped so the text after "status:" begins with the code itself.
             string sEval = Regex.Replace(alist[1].ToString(), "\"", string.Empty);
-            string[] php = Regex.Split(sEval, "status:", RegexOptions.IgnoreCase);
+            string[] statusParts = Regex.Split(sEval, "status:", RegexOptions.IgnoreCase);
             // Takes the first three characters after "status:"; a body without that marker throws
             // IndexOutOfRange.
-            string status = php[1].Substring(0, 3);
+            string status = statusParts[1].Substring(0, 3);
             if (status != "200")
             {
                 return false;
@@ -43,8 +42,8 @@ namespace Business
         /// </summary>
         public static ArrayList GetRank(KeyWordStartInfo wordInfo)
         {
-            DateTime dt_tart = System.DateTime.Now;
-            System.Console.WriteLine(dt_tart.ToString() + "\tGetRankStart\t"+wordInfo.KeyWordName);
+            DateTime dt_start = System.DateTime.Now;
+            System.Console.WriteLine(dt_start.ToString() + "\tGetRankStart\t"+wordInfo.KeyWordName);
             DefinedVar defVar = new DefinedVar();
             HttpClass hc = new HttpClass();
             int MinRank = 0;
@@ -52,7 +51,7 @@ namespace Business
             CookieContainer c = new CookieContainer();
             ArrayList rec = new ArrayList();
             ArrayList Alist = new ArrayList();
-            ArrayList _AdsList = new ArrayList();
+            ArrayList frontReply = new ArrayList();
 
             // In sync mode the rank comes from a peer over TCP on port 60000 as "rank^ads" text in
             // a single receive of up to 1024 bytes.
@@ -62,32 +61,31 @@ namespace Business
                 {
                     byte[] RecvBytes = new byte[1024];
                     Int32 bytes;
-                    Socket sItcp = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                    Socket tcpSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                     //连接服务器
                     string ip = UserInfo.SyncIP;
                     int port = 60000;
-                    IPEndPoint ipep_t = new IPEndPoint(IPAddress.Parse(ip), port);
+                    IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(ip), port);
                     // A failed connect is swallowed; the following Send then throws and the outer
                     // catch hands the exception to the caller.
                     try
                     {
-                        sItcp.Connect(ipep_t);
+                        tcpSocket.Connect(endPoint);
                     }
                     catch (Exception)
                     {
                     }
                     //发送数据
-                    string st = wordInfo.KeyWordName + "^" + UserInfo.GetRankUrl;
-                    string pingmu = st;
-                    sItcp.Send(Encoding.UTF8.GetBytes(pingmu));
+                    string request = wordInfo.KeyWordName + "^" + UserInfo.GetRankUrl;
+                    tcpSocket.Send(Encoding.UTF8.GetBytes(request));
 
                     //接收数据
                     RecvBytes = new byte[1024];
                     bytes = 0;
                     try
                     {
-                        bytes = sItcp.Receive(RecvBytes);
+                        bytes = tcpSocket.Receive(RecvBytes);
                     }
                     catch (Exception)
                     {
@@ -104,7 +102,7 @@ namespace Business
                     catch (Exception)
                     {
                     }
-                    sItcp.Close();
+                    tcpSocket.Close();
                     // An empty or missing field makes ToInt32 throw, which the outer catch also
                     // hands to the caller.
                     MinRank = Convert.ToInt32(rank);
@@ -125,21 +123,21 @@ namespace Business
                 string PostWord;
                 // The public results page takes the keyword as GB2312 URL-encoding.
                 PostWord = System.Web.HttpUtility.UrlEncode(wordInfo.KeyWordName, System.Text.Encoding.GetEncoding("gb2312"));
-                _AdsList = hc.GetHtmlData(defVar.FrontSearch_url(PostWord), c);
-                string dtemp = _AdsList[1].ToString().ToLower();
+                frontReply = hc.GetHtmlData(defVar.FrontSearch_url(PostWord), c);
+                string frontHtml = frontReply[1].ToString().ToLower();
                 // Newlines are removed because '.' in the table regex does not match them.
-                dtemp = dtemp.Replace("\n", "");
+                frontHtml = frontHtml.Replace("\n", "");
                 Regex reg = new Regex("<table .*?</table>", RegexOptions.IgnoreCase);
 
-                MatchCollection replaces = reg.Matches(dtemp, 0);
-                //replaces[i]<===拿到<table>中的内容
-                for (int i = 0; i < replaces.Count; i++)
+                MatchCollection tables = reg.Matches(frontHtml, 0);
+                //tables[i]<===拿到<table>中的内容
+                for (int i = 0; i < tables.Count; i++)
                 {
                     // Only tables passing isleft count as ads; the ad's rank is its 1-based
                     // position among them.
-                    if (isleft(replaces[i].ToString()))
+                    if (isleft(tables[i].ToString()))
                     {
-                        rec.Add(replaces[i].ToString());
+                        rec.Add(tables[i].ToString());
                     }
 
                 }
@@ -148,8 +146,7 @@ namespace Business
                     string[] result = System.Text.RegularExpressions.Regex.Split(rec[i].ToString(), Regex.Escape(UserInfo.GetRankUrl), RegexOptions.IgnoreCase);
                     if (result.Length > 1)
                     {
-                        int nMinRank = i + 1;
-                        MinRank = nMinRank;
+                        MinRank = i + 1;
                         break;
                     }
                 }
@@ -157,7 +154,7 @@ namespace Business
                 Alist.Add(rec.Count);
                 count_ads = rec.Count;
                 //判断返回的前台关键字信息是否可用
-                if (_AdsList[3].ToString() != "OK")
+                if (frontReply[3].ToString() != "OK")
                 {
                     MinRank = -1;
                     wordInfo.CurrentRank = MinRank;
@@ -221,32 +218,30 @@ namespace Business
             //先把中文转化成url编码。然后访问百度得到返回值。
             string PostWord;
             PostWord = System.Web.HttpUtility.UrlEncode(keyword, System.Text.Encoding.GetEncoding("gb2312"));
-            ArrayList _AdsList = hc.GetHtmlData(defVar.FrontSearch_url(PostWord), c);
-            string dtemp = _AdsList[1].ToString().ToLower();
-            dtemp = dtemp.Replace("\n", "");
+            ArrayList frontReply = hc.GetHtmlData(defVar.FrontSearch_url(PostWord), c);
+            string frontHtml = frontReply[1].ToString().ToLower();
+            frontHtml = frontHtml.Replace("\n", "");
 
-             ArrayList arr = new ArrayList();
-            Regex reg1 = new Regex("<table .*?</table>", RegexOptions.IgnoreCase);
+            ArrayList rec = new ArrayList();
+            Regex reg = new Regex("<table .*?</table>", RegexOptions.IgnoreCase);
  
-            MatchCollection replaces1 = reg1.Matches(dtemp, 0);
-            //replaces[i]<===拿到<table>中的内容
-            for (int i = 0; i < replaces1.Count; i++)
+            MatchCollection tables = reg.Matches(frontHtml, 0);
+            //tables[i]<===拿到<table>中的内容
+            for (int i = 0; i < tables.Count; i++)
             {
-                if (isleft(replaces1[i].ToString()))
+                if (isleft(tables[i].ToString()))
                 {
-                    arr.Add(replaces1[i].ToString());
+                    rec.Add(tables[i].ToString());
                 }
 
             }
 
-            ArrayList rec = arr;
             for (int i = 0; i < rec.Count; i++)
             {
                 string[] result = System.Text.RegularExpressions.Regex.Split(rec[i].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                 if (result.Length > 1)
                 {
-                    int nMinRank = i + 1;
-                    MinRank = nMinRank;
+                    MinRank = i + 1;
                     break;
                 }
             }
@@ -267,9 +262,8 @@ namespace Business
             HttpClass hc = new HttpClass();
             int MinRank = 0;
             int count_ads = 0;
-            CookieContainer c = new CookieContainer();
             ArrayList recIndex_Res = new ArrayList();
-            ArrayList return_PostCode = new ArrayList();
+            ArrayList previewReply = new ArrayList();
             ArrayList newlist = new ArrayList();
             //后台排名
             //先把中文转化成url编码。然后访问百度得到返回值。
@@ -281,11 +275,11 @@ namespace Business
             sParm = HttpUtility.UrlEncode(sParm, System.Text.Encoding.GetEncoding("utf-8"));
             string postdata = @"path=GET%2FPreview&params=" + sParm + @"&userid="
                 + UserInfo.UserID + "&token=" + UserInfo.Token;
-            return_PostCode = hc.PostData(postdata, defVar.BackSearch_url(), UserInfo.Cookie);
-            string AdsList = return_PostCode[1].ToString().ToLower();
-            AdsList = AdsList.Replace("\n", "");
+            previewReply = hc.PostData(postdata, defVar.BackSearch_url(), UserInfo.Cookie);
+            string previewHtml = previewReply[1].ToString().ToLower();
+            previewHtml = previewHtml.Replace("\n", "");
             Regex ieReg = new Regex("<table .*?</table>", RegexOptions.IgnoreCase);
-            MatchCollection ieMatches = ieReg.Matches(AdsList, 0);
+            MatchCollection ieMatches = ieReg.Matches(previewHtml, 0);
             for (int i = 0; i < ieMatches.Count; i++)
             {
                 if (isleft(ieMatches[i].ToString()))
@@ -299,8 +293,7 @@ namespace Business
                 string[] result = System.Text.RegularExpressions.Regex.Split(newlist[i].ToString(), Regex.Escape(UserInfo.GetRankUrl), RegexOptions.IgnoreCase);
                 if (result.Length > 1)
                 {
-                    int targetIndex = i + 1;
-                    MinRank = targetIndex;
+                    MinRank = i + 1;
                     break;
                 }
             }
@@ -308,7 +301,7 @@ namespace Business
             recIndex_Res.Add(newlist.Count);
             count_ads = newlist.Count;
 
-            if (return_PostCode[3].ToString() != "OK")
+            if (previewReply[3].ToString() != "OK")
             {
                 // Sets both values to -1; the check for 0 below then leaves -1 unchanged.
                 MinRank = wordInfo.CurrentRank = -1;

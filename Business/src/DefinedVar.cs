@@ -286,9 +286,9 @@ namespace Business
             return interface_url;
         }
 
-        #region 验证喜
+        #region 验证码
         /// <summary>
-        /// 存放验证喜的地址
+        /// 存放验证码的地址
         /// </summary>
         public string PostCodeURL()
         {

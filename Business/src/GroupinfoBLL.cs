@@ -11,14 +11,11 @@ namespace Business
 
         GroupinfoData groupinfoData=new GroupinfoData ();
         /// <summary>
-        /// Returns the data layer's result string unchanged. The initial empty value is always
-        /// replaced.
+        /// Returns the data layer's result string unchanged.
         /// </summary>
         public string AddData(string groupName, string parentId)
         {
-            string Info = "";
-            Info = groupinfoData.AddData( groupName, parentId);
-            return Info;
+            return groupinfoData.AddData( groupName, parentId);
         }
         public void DelData(string id)
         {
@@ -28,14 +25,9 @@ namespace Business
         {
              groupinfoData.update(gid, gname);
         }
-        /// <summary>
-        /// The new DataTable is discarded and replaced by the data layer's result.
-        /// </summary>
         public DataTable Selecte()
         {
-            DataTable dt = new DataTable();
-             dt = groupinfoData.Selecte ();
-            return dt;
+            return groupinfoData.Selecte ();
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace Business
                         request.Proxy = null;
                         // ASCII encoding turns any non-ASCII character into '?', so postData has
                         // to be URL-encoded already.
-                        byte[] byte1 = encoding.GetBytes(postData);
+                        byte[] postBytes = encoding.GetBytes(postData);
                         request.Accept = "*/*";
                         request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                         request.Referer = "";
@@ -121,16 +121,16 @@ namespace Business
                         request.CookieContainer = cookie;
                         // ContentLength must equal the byte count written below or the request
                         // stream throws.
-                        request.ContentLength = byte1.Length;
-                        Stream newStream = request.GetRequestStream();//创建一个Stream，赋值是写入HttpWebRequest对象提供的一个stream里面
-                        newStream.Write(byte1, 0, byte1.Length);
+                        request.ContentLength = postBytes.Length;
+                        Stream requestStream = request.GetRequestStream();//创建一个Stream，赋值是写入HttpWebRequest对象提供的一个stream里面
+                        requestStream.Write(postBytes, 0, postBytes.Length);
                       
                         string cookieheader_before = request.CookieContainer.GetCookieHeader(request.RequestUri);
 
                         HttpWebResponse response = request.GetResponse() as HttpWebResponse;
                         if (response.StatusCode != HttpStatusCode.OK)
                         {
-                            newStream.Close();
+                            requestStream.Close();
                             response.Close();
                             throw new WebException(response.StatusDescription);
                         }
@@ -148,7 +148,7 @@ namespace Business
                         arr.Add(resultstream.ReadToEnd());
                         arr.Add(cookieheader_before);
                         arr.Add(html_status);
-                        newStream.Close();
+                        requestStream.Close();
                         response.Close();
                         request.Abort();
                     }

@@ -50,25 +50,25 @@ namespace Business
         public static int MethLogin(string name, string pwd, string coder)
         {
             HttpClass httpClass = new HttpClass();
-            DefinedVar getIp = new DefinedVar();
+            DefinedVar getUrl = new DefinedVar();
             userName = name;
-            string login_lp = HttpUtility.UrlEncode(name, Encoding.GetEncoding("utf-8"));
-            string formDataStr = "entered_login=" + login_lp + "&entered_password=" + HttpUtility.UrlEncode(pwd, Encoding.GetEncoding("utf-8")) + "&entered_imagecode=" + coder +
+            string encodedName = HttpUtility.UrlEncode(name, Encoding.GetEncoding("utf-8"));
+            string formDataStr = "entered_login=" + encodedName + "&entered_password=" + HttpUtility.UrlEncode(pwd, Encoding.GetEncoding("utf-8")) + "&entered_imagecode=" + coder +
                 "&charset=utf-8&appid=3&fromu=http%253A%252F%252Fwww2.baidu.com%252F";
             //登录百度网盟
-            ArrayList nestcalldata = httpClass.PostData(formDataStr, getIp.Login_url(), imagecookie);
+            ArrayList reply = httpClass.PostData(formDataStr, getUrl.Login_url(), imagecookie);
 
 
-            logincookie = (CookieContainer) nestcalldata[0];
-            nestcalldata = httpClass.GetHtmlData(getIp.Login_uid(), logincookie);
-            loginidcookie = (CookieContainer) nestcalldata[0];
-            string cookies_str = (string) nestcalldata[2];
+            logincookie = (CookieContainer) reply[0];
+            reply = httpClass.GetHtmlData(getUrl.Login_uid(), logincookie);
+            loginidcookie = (CookieContainer) reply[0];
+            string cookies_str = (string) reply[2];
             // CheckLogin with flag 0 also sets userId. The user-type URL below depends on it.
             if (CheckLogin(cookies_str, 0))
             {
-                nestcalldata = httpClass.GetHtmlData(getIp.Usertype_url(userId), loginidcookie);
-                string usertype_str = (string) nestcalldata[2];
-                cookie = (CookieContainer) nestcalldata[0];
+                reply = httpClass.GetHtmlData(getUrl.Usertype_url(userId), loginidcookie);
+                string usertype_str = (string) reply[2];
+                cookie = (CookieContainer) reply[0];
                 if (CheckLogin(usertype_str, 1))
                 {
                     CreatDate(userName);
@@ -80,8 +80,8 @@ namespace Business
                 // The database file is created before SMS verification, so a user who stops here
                 // still has the file.
                 CreatDate(userName);
-                nestcalldata = httpClass.GetHtmlData(getIp.Quest_phone_html_url(userId), loginidcookie);
-                smssendcookie = (CookieContainer) nestcalldata[0];
+                reply = httpClass.GetHtmlData(getUrl.Quest_phone_html_url(userId), loginidcookie);
+                smssendcookie = (CookieContainer) reply[0];
                 return 1;
             }
             return 2;
@@ -93,15 +93,15 @@ namespace Business
         {
             HttpClass httpClass = new HttpClass();
             DefinedVar getUrl = new DefinedVar();
-            SyncClass loginType = new SyncClass();
+            SyncClass sync = new SyncClass();
             string formdataStr = "mobile=" + Phonen;
-            ArrayList testcallData = httpClass.PostData(formdataStr, getUrl.Quest_phone_sms_url(), smssendcookie);
-            string resData = testcallData[1].ToString();
-            if (!loginType.moblieBak(resData))
+            ArrayList reply = httpClass.PostData(formdataStr, getUrl.Quest_phone_sms_url(), smssendcookie);
+            string resData = reply[1].ToString();
+            if (!sync.moblieBak(resData))
             {
                 return 2;
             }
-            alreadysmssendcookie = (CookieContainer) testcallData[0];
+            alreadysmssendcookie = (CookieContainer) reply[0];
 
             return 0;
         }
@@ -115,15 +115,15 @@ namespace Business
             HttpClass httpClass = new HttpClass();
             DefinedVar getUrl = new DefinedVar();
             string formdataStr = "isSubmit=1&code=" + smsNo;
-            ArrayList testcallData = httpClass.PostData(formdataStr, getUrl.Quest_phone_sms_auth_url(),
+            ArrayList smsReply = httpClass.PostData(formdataStr, getUrl.Quest_phone_sms_auth_url(),
                 alreadysmssendcookie);
-            tokencookie = (CookieContainer) testcallData[0];
+            tokencookie = (CookieContainer) smsReply[0];
             // The user-type page is requested twice: the cookies come from the first response and
             // the token check runs on the second.
-            ArrayList nestcalldata = httpClass.GetHtmlData(getUrl.Usertype_url(userId), tokencookie);
-            ArrayList nestcalldata1 = httpClass.GetHtmlData(getUrl.Usertype_url(userId), tokencookie);
-            string smsRes = (string) nestcalldata1[2];
-            cookie = (CookieContainer) nestcalldata[0];
+            ArrayList reply = httpClass.GetHtmlData(getUrl.Usertype_url(userId), tokencookie);
+            ArrayList secondReply = httpClass.GetHtmlData(getUrl.Usertype_url(userId), tokencookie);
+            string smsRes = (string) secondReply[2];
+            cookie = (CookieContainer) reply[0];
             if (CheckLogin(smsRes, 1))
             {
                 // Order matters here. UserPire needs tToken and cookie, and GetDate copies the
@@ -147,10 +147,10 @@ namespace Business
         {
             HttpClass httpClass = new HttpClass();
             DefinedVar getUrl = new DefinedVar();
-            ArrayList testcallData = httpClass.GetHtmlData(getUrl.domain_auth(userId), cookie);
-            ArrayList calldata = httpClass.GetHtmlData(getUrl.domain_auth(userId), (CookieContainer) testcallData[0]);
-            string cssStr = (string) calldata[1];
-            string urlStr = cssStr.Substring(cssStr.LastIndexOf("URL:"));
+            ArrayList firstReply = httpClass.GetHtmlData(getUrl.domain_auth(userId), cookie);
+            ArrayList reply = httpClass.GetHtmlData(getUrl.domain_auth(userId), (CookieContainer) firstReply[0]);
+            string html = (string) reply[1];
+            string urlStr = html.Substring(html.LastIndexOf("URL:"));
             string Str = urlStr.Substring(urlStr.IndexOf("http://"));
             // The fixed offsets assume the exact page layout. A different layout gives a wrong
             // slice or an exception.
@@ -170,35 +170,35 @@ namespace Business
             DefinedVar verifyUrl = new DefinedVar();
             // The returned Bitmap reads from a copy of the response stream, which stays open with it.
             GC.Collect();
-            HttpWebRequest dot = (HttpWebRequest) WebRequest.Create(verifyUrl.Verification_url());
-            dot.Proxy = null;
-            dot.Accept = "*/*";
-            dot.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
-            dot.Referer = "";
-            dot.Timeout = 300000;
-            dot.UserAgent =
+            HttpWebRequest request = (HttpWebRequest) WebRequest.Create(verifyUrl.Verification_url());
+            request.Proxy = null;
+            request.Accept = "*/*";
+            request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
+            request.Referer = "";
+            request.Timeout = 300000;
+            request.UserAgent =
                 "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 6.1; Trident/5.0; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0)";
-            dot.Method = "GET";
-            dot.KeepAlive = false;
+            request.Method = "GET";
+            request.KeepAlive = false;
             // HTTP/1.0 with KeepAlive off makes each captcha download use its own connection.
-            dot.ProtocolVersion = HttpVersion.Version10;
+            request.ProtocolVersion = HttpVersion.Version10;
             // This container then carries the captcha session into MethLogin and Odsuserlogin.
-            dot.CookieContainer = imagecookie;
-            HttpWebResponse response = (HttpWebResponse) dot.GetResponse();
+            request.CookieContainer = imagecookie;
+            HttpWebResponse response = (HttpWebResponse) request.GetResponse();
             //取状态码
             if (response.StatusCode != HttpStatusCode.OK)
             {
                 response.Close();
                 return null;
             }
-            Stream quest_stream = response.GetResponseStream();
+            Stream imageStream = response.GetResponseStream();
             //读取流  
             MemoryStream codeStream = new MemoryStream();
-            quest_stream.CopyTo(codeStream);
+            imageStream.CopyTo(codeStream);
             Bitmap codeBitmap = new Bitmap(codeStream);
             response.Close();
-            quest_stream.Close();
-            dot.Abort();
+            imageStream.Close();
+            request.Abort();
             return codeBitmap;
         }
 
@@ -256,8 +256,8 @@ namespace Business
         /// </summary>
         public static int Odsuserlogin(string name)
         {
-            SyncClass loginType = new SyncClass();
-            ArrayList resArray = loginType.SyncUserinfo(name, imagecookie);
+            SyncClass sync = new SyncClass();
+            ArrayList resArray = sync.SyncUserinfo(name, imagecookie);
             if (resArray == null)
             {
                 return 2;

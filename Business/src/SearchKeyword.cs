@@ -14,7 +14,7 @@ namespace Business
     public class SearchKeyword
     {
 
-        DefinedVar var = new DefinedVar();
+        DefinedVar definedVar = new DefinedVar();
         HttpClass http = new HttpClass();
 
         public string onlyBackSearch(string keyword, int area, int device, string userId, string token, string domain, CookieContainer cookie)
@@ -28,7 +28,7 @@ namespace Business
             // Only the preview HTML at index 1 of the PostData result is used; a result with fewer
             // than two entries throws.
             string postParams = "path=GET%2FPreview&params=" + str + "&userid=" + userId + "&token=" + token;
-            ArrayList backSearchArr = http.PostData(postParams, var.BackSearch_url(), cookie);
+            ArrayList backSearchArr = http.PostData(postParams, definedVar.BackSearch_url(), cookie);
             return backSearchArr[1].ToString();
         }
 
@@ -39,7 +39,7 @@ namespace Business
         public ArrayList BackSearch(int isbrowse, int area, string keyword, string userId, string token, string domain, CookieContainer cookie)
         {
            
-            int pm = 0;
+            int rank = 0;
             ArrayList backSearchResult = new ArrayList();
             Parser htmlParser = new Parser();
             NodeList nodelist = new NodeList();
@@ -50,7 +50,7 @@ namespace Business
             string str = "{\"keyword\":\"" + keyword + "\",\"area\":0,\"pageNo\":0,\"device\":1}";
             str = HttpUtility.UrlEncode(str, Encoding.GetEncoding("utf-8"));
             string postParams = "path=GET%2FPreview&params=" + str + "&userid=" + userId + "&token=" + token;
-            ArrayList backSearchArr = http.PostData(postParams, var.BackSearch_url(), cookie);
+            ArrayList backSearchArr = http.PostData(postParams, definedVar.BackSearch_url(), cookie);
 
             if (isbrowse == 0)
             {
@@ -59,8 +59,7 @@ namespace Business
             }
             else
             {
-                string empty = "notusebrowse";
-                backSearchResult.Add(empty);
+                backSearchResult.Add("notusebrowse");
             }
             // The HTML is lower-cased before parsing, so tag and id matching below can assume
             // lower case.
@@ -90,8 +89,7 @@ namespace Business
                         // The rank is the position among tables that passed isleft, not among all
                         // tables; for example, if the third kept table holds the domain, the rank
                         // is 3.
-                        int k = j + 1;
-                        pm = k;
+                        rank = j + 1;
                         break;
                     }
                 }
@@ -99,22 +97,22 @@ namespace Business
             else if (nodelist.Count > 0)
             {
                 // This branch searches only inside the first table; a page with no table ranks 0.
-                string lnodelist0 = nodelist[0].ToHtml().ToLower();
-                htmlParser = Parser.CreateParser(lnodelist0, null);
+                string firstTable = nodelist[0].ToHtml().ToLower();
+                htmlParser = Parser.CreateParser(firstTable, null);
                 nodelist = htmlParser.ExtractAllNodesThatMatch(new TagNameFilter("div"));
                 ArrayList divlist = new ArrayList();
                 for (int l = 0; l < nodelist.Count; l++)
                 {
                     // Only the first 50 characters of each div are examined.
-                    String substring = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
-                    string[] listA = Regex.Split(substring, "id=\"bdfs", RegexOptions.IgnoreCase);
-                    if (listA.Length > 1)
+                    String divHead = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
+                    string[] idParts = Regex.Split(divHead, "id=\"bdfs", RegexOptions.IgnoreCase);
+                    if (idParts.Length > 1)
                     {
                         try
                         {
                             // The character right after id="bdfs must be a digit; when it is not,
                             // that div is skipped.
-                            Convert.ToInt32(listA[1].Substring(0, 1));
+                            Convert.ToInt32(idParts[1].Substring(0, 1));
                             divlist.Add(nodelist[l].ToString());
                         }
                         catch (Exception)
@@ -129,13 +127,12 @@ namespace Business
                     if (divstrlist.Length > 1)
                     {
                         // Rank among the qualifying divs in document order, 1-based.
-                        int n = m + 1;
-                        pm = n;
+                        rank = m + 1;
                         break;
                     }
                 }
             }
-            backSearchResult.Add(pm);
+            backSearchResult.Add(rank);
 
             //释放对象
             htmlParser = null;
@@ -150,7 +147,7 @@ namespace Business
             // The public results page takes the keyword in gb2312, while the back search uses
             // utf-8.
             keyword = HttpUtility.UrlEncode(keyword, Encoding.GetEncoding("gb2312"));
-            string url = var.FrontSearch_url(keyword);
+            string url = definedVar.FrontSearch_url(keyword);
             ArrayList htmlData = http.GetHtmlData(url, cookie);
             return htmlData[1].ToString();
 
@@ -162,12 +159,12 @@ namespace Business
         /// </summary>
         public ArrayList FrontSearch(int isbrowse, int area, string keyword, string domain)
         {
-            int pm = 0;
+            int rank = 0;
             CookieContainer cookie = new CookieContainer();
             ArrayList frontSearchResult = new ArrayList();
 
             keyword = HttpUtility.UrlEncode(keyword, Encoding.GetEncoding("gb2312"));
-            string url = var.FrontSearch_url(keyword);
+            string url = definedVar.FrontSearch_url(keyword);
 
             //取得html源码
             ArrayList htmlData = http.GetHtmlData(url, cookie);
@@ -178,8 +175,7 @@ namespace Business
             }
             else
             {
-                string empty = "notusebrowse";
-                frontSearchResult.Add(empty);
+                frontSearchResult.Add("notusebrowse");
             }
 
             string html = htmlData[1].ToString().ToLower();
@@ -207,27 +203,26 @@ namespace Business
                     string[] strList = Regex.Split(resultList[j].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (strList.Length > 1)
                     {
-                        int k = j + 1;
-                        pm = k;
+                        rank = j + 1;
                         break;
                     }
                 }
             }
             else if (nodelist.Count > 0)
             {
-                string lnodelist0 = nodelist[0].ToHtml().ToLower();
-                htmlParser = Parser.CreateParser(lnodelist0, null);
+                string firstTable = nodelist[0].ToHtml().ToLower();
+                htmlParser = Parser.CreateParser(firstTable, null);
                 nodelist = htmlParser.ExtractAllNodesThatMatch(new TagNameFilter("div"));
                 ArrayList divlist = new ArrayList();
                 for (int l = 0; l < nodelist.Count; l++)
                 {
-                    String substring = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
-                    string[] listA = Regex.Split(substring, "id=\"bdfs", RegexOptions.IgnoreCase);
-                    if (listA.Length > 1)
+                    String divHead = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
+                    string[] idParts = Regex.Split(divHead, "id=\"bdfs", RegexOptions.IgnoreCase);
+                    if (idParts.Length > 1)
                     {
                         try
                         {
-                            Convert.ToInt32(listA[1].Substring(0, 1));
+                            Convert.ToInt32(idParts[1].Substring(0, 1));
                             divlist.Add(nodelist[l].ToString());
                         }
                         catch (Exception)
@@ -241,13 +236,12 @@ namespace Business
                     string[] divstrlist = Regex.Split(divlist[m].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (divstrlist.Length > 1)
                     {
-                        int n = m + 1;
-                        pm = n;
+                        rank = m + 1;
                         break;
                     }
                 }
             }
-            frontSearchResult.Add(pm);
+            frontSearchResult.Add(rank);
             return frontSearchResult;
         }
 
@@ -258,12 +252,12 @@ namespace Business
         /// </summary>
         public ArrayList AllFrontSearch(int isbrowse, int area, string keyword, string domain)
         {
-            int pm = 0;
+            int rank = 0;
             CookieContainer cookie = new CookieContainer();
             ArrayList frontSearchResult = new ArrayList();
 
             keyword = HttpUtility.UrlEncode(keyword, Encoding.GetEncoding("gb2312"));
-            string url = var.FrontSearch_url(keyword);
+            string url = definedVar.FrontSearch_url(keyword);
 
             //取得html源码
             ArrayList htmlData = http.GetHtmlData(url, cookie);
@@ -274,8 +268,7 @@ namespace Business
             }
             else
             {
-                string empty = "notusebrowse";
-                frontSearchResult.Add(empty);
+                frontSearchResult.Add("notusebrowse");
             }
 
             string html = htmlData[1].ToString().ToLower();
@@ -303,27 +296,26 @@ namespace Business
                     string[] strList = Regex.Split(leftList[j].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (strList.Length > 1)
                     {
-                        int k = j + 1;
-                        pm = k;
+                        rank = j + 1;
                         break;
                     }
                 }
             }
             else if (nodelist.Count > 0)
             {
-                string lnodelist0 = nodelist[0].ToHtml().ToLower();
-                htmlParser = Parser.CreateParser(lnodelist0, null);
+                string firstTable = nodelist[0].ToHtml().ToLower();
+                htmlParser = Parser.CreateParser(firstTable, null);
                 nodelist = htmlParser.ExtractAllNodesThatMatch(new TagNameFilter("div"));
                 ArrayList divlist = new ArrayList();
                 for (int l = 0; l < nodelist.Count; l++)
                 {
-                    String substring = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
-                    string[] listA = Regex.Split(substring, "id=\"bdfs", RegexOptions.IgnoreCase);
-                    if (listA.Length > 1)
+                    String divHead = nodelist[l].ToString().Substring(0, Math.Min(50, nodelist[l].ToString().Length));
+                    string[] idParts = Regex.Split(divHead, "id=\"bdfs", RegexOptions.IgnoreCase);
+                    if (idParts.Length > 1)
                     {
                         try
                         {
-                            Convert.ToInt32(listA[1].Substring(0, 1));
+                            Convert.ToInt32(idParts[1].Substring(0, 1));
                             divlist.Add(nodelist[l].ToString());
                         }
                         catch (Exception)
@@ -337,13 +329,12 @@ namespace Business
                     string[] divstrlist = Regex.Split(divlist[m].ToString(), Regex.Escape(domain), RegexOptions.IgnoreCase);
                     if (divstrlist.Length > 1)
                     {
-                        int n = m + 1;
-                        pm = n;
+                        rank = m + 1;
                         break;
                     }
                 }
             }
-            frontSearchResult.Add(pm);
+            frontSearchResult.Add(rank);
             frontSearchResult.Add(leftList.Count);
 
             return frontSearchResult;

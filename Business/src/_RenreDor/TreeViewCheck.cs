@@ -15,9 +15,9 @@ namespace _RenreDor
         /// <param name="e"></param>
         public static void CheckControl(TreeViewEventArgs e)
         {
-            // Action 0 is TreeViewAction.Unknown, which is what programmatic Checked changes
-            // report, so the cascade below never retriggers itself from its own writes.
-            if (System.Convert.ToInt32(e.Action) != 0 && e.Node != null && System.Convert.IsDBNull(e.Node) == false)
+            // TreeViewAction.Unknown is what programmatic Checked changes report, so the cascade
+            // below never retriggers itself from its own writes.
+            if (e.Action != TreeViewAction.Unknown && e.Node != null && System.Convert.IsDBNull(e.Node) == false)
             {
                 CheckParentNode(e.Node);
                 if (e.Node.Nodes.Count > 0)
