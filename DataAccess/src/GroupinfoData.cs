@@ -8,20 +8,19 @@ namespace DataAccess
     {
         public String AddData(String groupName, String parentId)
         {
-            DataTable dt = new DataTable();
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
             SQLiteCommand cmd = new SQLiteCommand("INSERT INTO GROUPINFO (groupName,PARENTID) VALUES (@groupName," + parentId + ")", sc.conn);
             cmd.Parameters.AddWithValue("@groupName", groupName ?? "");
             cmd.ExecuteNonQuery();
 
-            dt = sc.select("select  Groupid  from GROUPINFO order by Groupid desc limit 1 ");
-            String reqbq = "";
+            DataTable dt = sc.select("select  Groupid  from GROUPINFO order by Groupid desc limit 1 ");
+            String groupId = "";
             foreach (DataRow dr in dt.Rows)
             {
-                reqbq = dr["Groupid"].ToString();
+                groupId = dr["Groupid"].ToString();
             }
             sc.conn.Close();
-            return reqbq;
+            return groupId;
         }
 
         public void DelData(String id)
@@ -46,9 +45,8 @@ namespace DataAccess
 
         public DataTable Selecte()
         {
-            DataTable dt = new DataTable();
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
-            dt = sc.select("SELECT GROUPID,PARENTID,GROUPNAME FROM V_GROUPINFO");
+            DataTable dt = sc.select("SELECT GROUPID,PARENTID,GROUPNAME FROM V_GROUPINFO");
             sc.conn.Close();
             return dt;
         }

@@ -10,9 +10,8 @@ namespace DataAccess
         /// </summary>
         public DataTable SelecteData()
         {
-            DataTable dt = new DataTable();
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
-            dt = sc.select("SELECT PLANID,PLANNAME,DEVICEPREFER FROM planinfo ");
+            DataTable dt = sc.select("SELECT PLANID,PLANNAME,DEVICEPREFER FROM planinfo ");
             sc.conn.Close();
             return dt;
         }

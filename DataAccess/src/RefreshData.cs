@@ -8,17 +8,15 @@ namespace DataAccess
     {
         public DataTable SelTreeData()
         {
-            DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select("select ID,NAME,CLASS,PARENTID from V_BASETREE");
+            DataTable dtall = cn.select("select ID,NAME,CLASS,PARENTID from V_BASETREE");
             cn.conn.Close();
             return dtall;
         }
         public DataTable SelBaseData()
         {
-            DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select("select * from V_BASEDATAGV");
+            DataTable dtall = cn.select("select * from V_BASEDATAGV");
             cn.conn.Close();
             return dtall;
         }
@@ -26,25 +24,22 @@ namespace DataAccess
         #region 按单元权限查询数据
         public DataTable SelBaseData_unit(string trs)
         {
-            DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select("select * from V_BASEDATAGV where (UNITID in (" + trs + ") or FOLDERID in (" + trs + ") ) limit 6000");
+            DataTable dtall = cn.select("select * from V_BASEDATAGV where (UNITID in (" + trs + ") or FOLDERID in (" + trs + ") ) limit 6000");
             cn.conn.Close();
             return dtall;
         }
         public DataTable SelBaseData_FOLDER(string trs)
         {
-            DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select("select * from V_BASEDATAGV where (UNITID in (" + trs + ")or FOLDERID in (" + trs + ") or GROUPID in (" + trs + ") )");
+            DataTable dtall = cn.select("select * from V_BASEDATAGV where (UNITID in (" + trs + ")or FOLDERID in (" + trs + ") or GROUPID in (" + trs + ") )");
             cn.conn.Close();
             return dtall;
         }
         public DataTable SelBaseData_Goup(string trs)
         {
-            DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select("select * from V_BASEDATAGV where GROUPID in (" + trs + ") limit 6000");
+            DataTable dtall = cn.select("select * from V_BASEDATAGV where GROUPID in (" + trs + ") limit 6000");
             cn.conn.Close();
             return dtall;
         } 
@@ -54,9 +49,8 @@ namespace DataAccess
         public DataTable SelSearchData(string wordname, string wordstat, string stat,
           double minprice, double maxprice)
         {
-            DataTable dtall = new DataTable();
             SqliteConnect cn = new SqliteConnect(UserInfo.UserDB);
-            dtall = cn.select(string.Format(System.Globalization.CultureInfo.InvariantCulture, "select * from V_BASEDATAGV where SHOWWORD like'%{0}%' and "
+            DataTable dtall = cn.select(string.Format(System.Globalization.CultureInfo.InvariantCulture, "select * from V_BASEDATAGV where SHOWWORD like'%{0}%' and "
                 + " (WORDSTAT in ({1})) and (BID > {2}  and BID <{3} ) and "
                 + "  SHOWQSTAT in ({4})",
                (wordname ?? "").Replace("'", "''"), wordstat, minprice, maxprice, stat));

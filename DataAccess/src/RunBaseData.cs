@@ -39,11 +39,9 @@ namespace DataAccess
 
         public DataTable SelBaseData_Goup()
         {
-            DataTable dt = new DataTable();
-
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
 
-            dt = sc.select("select * from V_RUNBASE ");
+            DataTable dt = sc.select("select * from V_RUNBASE ");
 
             sc.conn.Close();
             return dt;
@@ -51,13 +49,11 @@ namespace DataAccess
 
         public DataTable Update_Start()
         {
-            DataTable dt = new DataTable();
-
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
 
             sc.update("update RUNBASE  set SOURCEPRICE = NOWPRICE ,STATUS = 0");
 
-            dt = sc.select("select * from V_RUNBASE ");
+            DataTable dt = sc.select("select * from V_RUNBASE ");
 
             sc.conn.Close();
             return dt;

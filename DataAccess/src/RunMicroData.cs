@@ -38,11 +38,9 @@ namespace DataAccess
 
         public DataTable SelBaseData_Goup()
         {
-            DataTable dt = new DataTable();
-
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
 
-            dt = sc.select("select * from V_RUNMICRO ");
+            DataTable dt = sc.select("select * from V_RUNMICRO ");
 
             sc.conn.Close();
             return dt;
@@ -50,13 +48,11 @@ namespace DataAccess
 
         public DataTable Update_Start()
         {
-            DataTable dt = new DataTable();
-
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
 
             sc.update("update RUNMICRO  set SOURCEPRICE = NOWPRICE ,STATUS = 0");
 
-            dt = sc.select("select * from V_RUNMICRO ");
+            DataTable dt = sc.select("select * from V_RUNMICRO ");
 
             sc.conn.Close();
             return dt;

@@ -10,9 +10,8 @@ namespace DataAccess
         /// </summary>
         public DataTable SelecteData()
         {
-            DataTable dt = new DataTable();
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
-            dt = sc.select("select folderid,foldername from MFOLDERINFO");
+            DataTable dt = sc.select("select folderid,foldername from MFOLDERINFO");
             sc.conn.Close();
             return dt;
         }
@@ -28,16 +27,16 @@ namespace DataAccess
         /// <summary>
         /// 插入关注文件夹id数据
         /// </summary>
-        private int i = 0;
+        private int transactionCount = 0;
         SQLiteConnection conn = new SQLiteConnection("Data Source=" + Models.UserInfo.UserDB);
         SQLiteTransaction tran;
         public void Insert(bool ifEnd)
         {
-            if (i == 0)
+            if (transactionCount == 0)
             {
                 conn.Open();
                 tran = conn.BeginTransaction();
-                i++;
+                transactionCount++;
             }
 
             string sql = "insert into MFOLDERINFO(FOLDERID,FOLDERNAME) values(@folderid,@foldername)";
@@ -49,7 +48,7 @@ namespace DataAccess
             {
                 tran.Commit();
                 conn.Close();
-                i = 0;
+                transactionCount = 0;
             }
 
         }

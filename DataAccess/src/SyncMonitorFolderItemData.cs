@@ -30,16 +30,16 @@ namespace DataAccess
         /// <summary>
         /// 插入关注文件夹数据
         /// </summary>
-        private int i = 0;
+        private int transactionCount = 0;
         SQLiteConnection conn = new SQLiteConnection("Data Source=" + Models.UserInfo.UserDB);
         SQLiteTransaction tran;
         public void Insert(bool ifEnd)
         {
-            if (i == 0)
+            if (transactionCount == 0)
             {
                 conn.Open();
                 tran = conn.BeginTransaction();
-                i++;
+                transactionCount++;
             }
 
             string sql = "insert into MFOLDERITEMINFO(FOLDERID,WINFOID,PLANID,UNITID) values(@folderid,@winfoid,@planid,@unitid)";
@@ -53,7 +53,7 @@ namespace DataAccess
             {
                 tran.Commit();
                 conn.Close();
-                i = 0;
+                transactionCount = 0;
             }
 
         }

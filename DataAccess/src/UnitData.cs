@@ -10,9 +10,8 @@ namespace DataAccess
         /// </summary>
         public DataTable SelecteData()
         {
-            DataTable dt = new DataTable();
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
-            dt = sc.select("select planID,unitID,unitName from unitinfo");
+            DataTable dt = sc.select("select planID,unitID,unitName from unitinfo");
             sc.conn.Close();
             return dt;
         }
@@ -20,16 +19,16 @@ namespace DataAccess
         /// 单元数据插入
         /// </summary>
         /// <param name="ifEnd">是否为最后一条</param>
-        private int i = 0;
+        private int transactionCount = 0;
         SQLiteConnection conn = new SQLiteConnection("Data Source=" + Models.UserInfo.UserDB);
         SQLiteTransaction tran;
         public void Insert(bool ifEnd)
         {
-            if (i == 0)
+            if (transactionCount == 0)
             {
                 conn.Open();
                 tran = conn.BeginTransaction();
-                i++;
+                transactionCount++;
             }
 
             string sql = "insert into UNITINFO(UNITID,UNITNAME,PLANID) values(@unitid,@unitname,@planid)";
@@ -42,7 +41,7 @@ namespace DataAccess
             {
                 tran.Commit();
                 conn.Close();
-                i = 0;
+                transactionCount = 0;
             }
 
         }

@@ -32,9 +32,8 @@ namespace DataAccess
         /// </summary>
         public DataTable SelecteData()
         {
-            DataTable dt = new DataTable();
             SqliteConnect sc = new SqliteConnect(Models.UserInfo.UserDB);
-            dt = sc.select("select * from V_BASEDATAGV");
+            DataTable dt = sc.select("select * from V_BASEDATAGV");
             sc.conn.Close();
             return dt;
         }
@@ -80,16 +79,16 @@ namespace DataAccess
         /// <summary>
         /// 插入关键词数据
         /// </summary>
-        private int i = 0;
+        private int transactionCount = 0;
         SQLiteConnection conn = new SQLiteConnection("Data Source=" + Models.UserInfo.UserDB);
         SQLiteTransaction tran;
         public void Insert(bool ifEnd)
         {
-            if (i == 0)
+            if (transactionCount == 0)
             {
                 conn.Open();
                 tran = conn.BeginTransaction();
-                i++;
+                transactionCount++;
             }
 
             string sql = "insert into WORDINFO(WINFOID,SHOWWORD,BID,UNITBID,PAYSUM,PLANID,UNITID,TRANS,CLKS,SHOWS,WORDSTAT,PAUSESTAT,WMATCH,SHOWQSTAT) values("
@@ -118,7 +117,7 @@ namespace DataAccess
             {
                 tran.Commit();
                 conn.Close();
-                i = 0;
+                transactionCount = 0;
             }
 
         }
