@@ -176,7 +176,7 @@ namespace Models
         public string todaypaysum { get; set; }
     }
 
-    //monxxx
+    //monifolders, moniwords
     public class MonitorIDLevelone
     {
         public string status { get; set; }

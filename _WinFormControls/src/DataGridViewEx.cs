@@ -29,14 +29,14 @@ namespace _WinFormControls
             this.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
         }
 
-        #region Memeber variable
+        #region Member variable
         private Color _HeaderUpColor, _HeaderDownColor;
         private Color _SelectedColor;
         private Color _SeparatorColor;
         
         #endregion
 
-        #region Field
+        #region Property
         public Color HeaderUpColor
         {
             get { return _HeaderUpColor; }
@@ -86,7 +86,7 @@ namespace _WinFormControls
         }
         #endregion
 
-        #region ScollBar
+        #region ScrollBar
         private DgvScrollBarCanvas m_hScrollBar;
         private DgvScrollBarCanvas m_vScrollBar;
         /// <summary>

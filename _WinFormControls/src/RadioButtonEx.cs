@@ -16,12 +16,12 @@ namespace _WinFormControls
             this.SetStyle(ControlStyles.Opaque, false);
         }
 
-        #region Memeber variable
+        #region Member variable
         private Bitmap _CheckedImage, _UnCheckImage, _MouseOnImage;
         private bool m_bMouseOn = false;
         #endregion
 
-        #region Field
+        #region Property
         public Bitmap CheckedImage
         {
             get

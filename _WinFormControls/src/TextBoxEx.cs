@@ -17,14 +17,14 @@ namespace _WinFormControls
             _BorderHighColor = Color.DodgerBlue;
         }
 
-        #region Memeber variable
+        #region Member variable
         private Color _BorderDefaultColor;
         private Color _BorderHighColor;
         private bool m_bMouseEnter = false;
         private int _RoundRadius = 0;
         #endregion
 
-        #region Field
+        #region Property
         public Color BorderDefaultColor
         {
             get { return _BorderDefaultColor; }
