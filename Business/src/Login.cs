@@ -151,10 +151,10 @@ namespace Business
             ArrayList reply = httpClass.GetHtmlData(getUrl.domain_auth(userId), (CookieContainer) firstReply[0]);
             string html = (string) reply[1];
             string urlStr = html.Substring(html.LastIndexOf("URL:"));
-            string Str = urlStr.Substring(urlStr.IndexOf("http://"));
+            string linkStr = urlStr.Substring(urlStr.IndexOf("http://"));
             // The fixed offsets assume the exact page layout. A different layout gives a wrong
             // slice or an exception.
-            URL = Str.Substring(11, Str.IndexOf("<br>") - 17);
+            URL = linkStr.Substring(11, linkStr.IndexOf("<br>") - 17);
 
             return URL;
         }

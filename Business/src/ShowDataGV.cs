@@ -19,14 +19,12 @@ namespace Business
         /// </summary>
         public DataTable ConverImage(DataTable dtInto)
         {
-            // path is built but not read anywhere in this method.
-            string path = Application.StartupPath + "\\ConfigFiles";
               byte[] greenPerfect1 = GetImageByte(Properties.Resources.quality_green_1);
             byte[] greenPerfect3 = GetImageByte(Properties.Resources.quality_green_3);
             byte[] greenGood = GetImageByte(Properties.Resources.quality_green_2);
             byte[] yellowGood = GetImageByte(Properties.Resources.quality_yellow_2);
             byte[] lowQuality1 = GetImageByte(Properties.Resources.quality_yellow_3);
-            byte[] lowQuality2 = GetImageByte(Properties.Resources.quality_yellow_1); ;
+            byte[] lowQuality2 = GetImageByte(Properties.Resources.quality_yellow_1);
 
             // These status icons are encoded on every call, though only the quality icons are used
             // by this method.
@@ -38,8 +36,7 @@ namespace Business
             byte[] statusNoSetting = GetImageByte(Properties.Resources.changePrice_status_noSetting);
             byte[] statusNoTui = GetImageByte(Properties.Resources.changePrice_status_noTuiguang);
             byte[] statusStop = GetImageByte(Properties.Resources.changePrice_status_stop);
-            DataTable dtContain = new DataTable();
-            dtContain = dtInto.Clone();
+            DataTable dtContain = dtInto.Clone();
             // Same remove-and-re-add trick as in ConverImage_Run: the coded columns become string
             // (SHOWQSTAT byte[]) so they can hold labels and icon bytes, and they move to the end
             // of the column order.
@@ -192,7 +189,6 @@ namespace Business
         /// </summary>
         public DataTable ConverImage_Run(DataTable dtInto, bool isBase)
         {
-            string path = Application.StartupPath + "\\ConfigFiles";
           byte[] greenPerfect1 = GetImageByte(Properties.Resources.quality_green_1);
             byte[] greenPerfect3 = GetImageByte(Properties.Resources.quality_green_3);
             byte[] greenGood = GetImageByte(Properties.Resources.quality_green_2);
@@ -210,13 +206,10 @@ namespace Business
             byte[] statusStop = GetImageByte(Properties.Resources.changePrice_status_stop);
 
           
-            DataTable dtContain = new DataTable();
-
-
             // Clone copies the schema, constraints and primary key but no rows; every column the
             // loop writes must exist in the input, and any input column not copied below stays
             // empty.
-            dtContain = dtInto.Clone();
+            DataTable dtContain = dtInto.Clone();
             // In base mode MICROTYPE keeps the input column's type and is never written in the
             // loop, so it stays empty; only the non-base path turns it into a text label.
             if (!isBase)
@@ -260,12 +253,12 @@ namespace Business
                     // Only MICROTYPE "1" rows get the raised ceiling; "0" keeps the original
                     // MAXPRICE and "-1" or any other code leaves the MAXPRICE cell empty, because
                     // no branch below writes it.
-                    double MaxPrice1 = Convert.ToDouble(dtInto.Rows[i]["MAXPRICE"]);
+                    double dMaxPrice = Convert.ToDouble(dtInto.Rows[i]["MAXPRICE"]);
                     // The percentage comes from shared settings rather than the row, so every row
                     // in one call gets the same increase; a value that is not numeric throws here
                     // on the first row.
                     double dUpPercent = Convert.ToDouble(Models.KeyWordSetInfo.UPPERCENT);
-                    double dUpMuxis = Math.Round(MaxPrice1 + MaxPrice1 * dUpPercent / 100, 2);
+                    double dUpMaxPrice = Math.Round(dMaxPrice + dMaxPrice * dUpPercent / 100, 2);
 
                     // UPPERCENT is written into each row, so the input table must already have an
                     // UPPERCENT column when isBase is false, or the indexer throws.
@@ -278,7 +271,7 @@ namespace Business
                     }
                     if (dtInto.Rows[i]["MICROTYPE"].ToString() == "1")
                     {
-                        dr["MAXPRICE"] = Convert.ToDecimal(dUpMuxis);
+                        dr["MAXPRICE"] = Convert.ToDecimal(dUpMaxPrice);
                         dr["MICROTYPE"] = "优化排名";
                     }
                     if (dtInto.Rows[i]["MICROTYPE"].ToString() == "-1")
